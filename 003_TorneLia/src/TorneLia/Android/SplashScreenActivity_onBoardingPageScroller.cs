@@ -1,0 +1,6 @@
+using Android.Runtime;
+
+namespace TorneLia.Android {
+	public partial class SplashScreenActivity_onBoardingPageScroller {
+	}
+}

@@ -22,7 +22,7 @@ namespace draviTo
         {
             // The address is put into the query as it stands, so any "&region=" already in it
             // becomes a separate query parameter.
-            string URL = "https://maps.google.com/maps/api/geocode/json?sensor=false&address=" + address + "&key="+geoCode;
+            string URL = SharedConstants.GeocodeURLRoot + "/maps/api/geocode/json?sensor=false&address=" + address + "&key="+geoCode;
             mWebService.Get<RAWGoogleLocationResponse>(URL, "",
             (ServiceResponse<RAWGoogleLocationResponse> obj) =>
             {

@@ -24,5 +24,9 @@ namespace draviTo
 		public static string SettingsSearchedKey = "draviTo_Searched_Settings";//Settings that the user has searched
         public static string LocationSearchKey = "draviTo_Location_Search";
         public static string URLRoot = "https://www.fuelsites.example";
+        /// <summary>
+        /// Root of the geocoding service that LocationAPI calls.
+        /// </summary>
+        public static string GeocodeURLRoot = "https://maps.google.com";
 	}
 }

@@ -29,22 +29,50 @@ namespace draviTo.Tests
     public class Recorder : ILanguageSelectObservor, INetworkSelectionObservor, ISearchObservor, ILocationObservor, IAnalyticsObservor
     {
         public List<string> Calls = new List<string>();
+        /// <summary>
+        /// When set, a found place is searched for stations, as SearchFragment does.
+        /// </summary>
+        public SearchController Controller;
         public APIConfig Config;
         public List<SearchMarker> Markers;
         public LatLong[] Route;
         public LatLong Location;
         public double[] Found;
 
-        public void OnLanguageSet(bool goDirectlyToSearch) { Calls.Add("language-set:" + goDirectlyToSearch); }
-        public void SetMapsToCountrySelection(string code) { Calls.Add("maps-to:" + code); }
-        public void OnGetConfigError(string message) { Calls.Add("config-error:" + message); }
-        public void OnGetConfigSuccess(APIConfig config) { Config = config; Calls.Add("config:" + config.UrlName); }
-        public void OnSearchSuccessful(List<SearchMarker> markers, LatLong[] route, LatLong location) { Markers = markers; Route = route; Location = location; Calls.Add("stations:" + markers.Count); }
-        public void OnSearchError(string message) { Calls.Add("search-error:" + message); }
-        public void OnNoOptionsSelectedError(SearchListType optionType) { Calls.Add("none-ticked:" + optionType); }
-        public void OnLocationFound(double longitude, double latitude, IAppConfiguration appConfig) { Found = new[] { longitude, latitude }; Calls.Add("found"); }
-        public void OnLocationNotFound(string message) { Calls.Add("not-found:" + message); }
-        public void OnScreenShow(string screenName) { Calls.Add("screen:" + screenName); }
+        private void Add(string call)
+        {
+            lock (Calls)
+            {
+                Calls.Add(call);
+                System.Threading.Monitor.PulseAll(Calls);
+            }
+        }
+
+        /// <summary>
+        /// Waits (at most 10 s) until count calls have been recorded; web callbacks come on
+        /// another thread.
+        /// </summary>
+        public void Wait(int count)
+        {
+            lock (Calls)
+            {
+                while (Calls.Count < count)
+                {
+                    Assert.True(System.Threading.Monitor.Wait(Calls, 10000), "timed out: " + string.Join(", ", Calls));
+                }
+            }
+        }
+
+        public void OnLanguageSet(bool goDirectlyToSearch) { Add("language-set:" + goDirectlyToSearch); }
+        public void SetMapsToCountrySelection(string code) { Add("maps-to:" + code); }
+        public void OnGetConfigError(string message) { Add("config-error:" + message); }
+        public void OnGetConfigSuccess(APIConfig config) { Config = config; Add("config:" + config.UrlName); }
+        public void OnSearchSuccessful(List<SearchMarker> markers, LatLong[] route, LatLong location) { Markers = markers; Route = route; Location = location; Add("stations:" + markers.Count); }
+        public void OnSearchError(string message) { Add("search-error:" + message); }
+        public void OnNoOptionsSelectedError(SearchListType optionType) { Add("none-ticked:" + optionType); }
+        public void OnLocationFound(double longitude, double latitude, IAppConfiguration appConfig) { Found = new[] { longitude, latitude }; Add("found"); Controller?.GetStations(this, longitude, latitude, appConfig); }
+        public void OnLocationNotFound(string message) { Add("not-found:" + message); }
+        public void OnScreenShow(string screenName) { Add("screen:" + screenName); }
     }
 
     /// <summary>

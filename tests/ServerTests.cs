@@ -1,0 +1,159 @@
+using System.Linq;
+using draviTo;
+using draviTo.Stubs.Servers;
+using Xunit;
+
+namespace draviTo.Tests
+{
+    /// <summary>
+    /// The core's web jobs over HTTP to the local stand-in servers.
+    /// </summary>
+    public class ServerTests : System.IDisposable
+    {
+        private StubServer mServer = StubServer.Start(0);
+        private MemorySettings mSettings = new MemorySettings();
+        private Recorder mObservor = new Recorder();
+        private TestAppConfiguration mApp = new TestAppConfiguration();
+
+        public ServerTests()
+        {
+            SharedConstants.URLRoot = mServer.Root;
+            SharedConstants.GeocodeURLRoot = mServer.Root;
+        }
+
+        public void Dispose()
+        {
+            mServer.Dispose();
+        }
+
+        private SearchController LoadNetwork(string country, bool national)
+        {
+            var countries = new LanguageSelectController(mObservor, null, mSettings);
+            countries.OnLanguageSelected(countries.Languages.First(l => l.CountryCode == country));
+            new NetworkSelectionController(mSettings, mObservor).SelectNetwork(national);
+            mObservor.Wait(2);
+            mObservor.Calls.Clear();
+            return new SearchController(mSettings, "key");
+        }
+
+        private int[] Found()
+        {
+            Assert.True(mObservor.Markers != null, string.Join(", ", mObservor.Calls));
+            return mObservor.Markers.Select(m => m.Id).ToArray();
+        }
+
+        [Fact]
+        public void NationalAndInternationalChoicesLoadAndStoreTheirConfig()
+        {
+            var controller = new NetworkSelectionController(mSettings, mObservor);
+            mSettings.SetValue("UK", SharedConstants.CountryKey);
+            mSettings.SetValue("UK", SharedConstants.CountryExt);
+            controller.SelectNetwork(true);
+            mObservor.Wait(1);
+            Assert.Equal("ukfuels", mSettings.GetValue(SharedConstants.NetworkKey));
+            Assert.Equal("UK", mSettings.GetValue(SharedConstants.CountryExt));
+            Assert.Contains("\"UrlName\":\"ukfuels\"", mSettings.GetValue(SharedConstants.SettingsKey));
+
+            controller.SelectNetwork(false);
+            mObservor.Wait(2);
+            Assert.Equal(new[] { "config:ukfuels", "config:solrazo" }, mObservor.Calls);
+            Assert.Equal("EU", mSettings.GetValue(SharedConstants.CountryExt));
+            Assert.Equal(5, mObservor.Config.CardNetworks.Count);
+
+            controller.RefreshDefaultConfig("dci", "IE");
+            controller.RefreshNetwork();
+            mObservor.Wait(4);
+            Assert.Equal(new[] { "config:dci", "config:dci" }, mObservor.Calls.Skip(2));
+            Assert.Equal("IE", mSettings.GetValue(SharedConstants.CountryKey));
+        }
+
+        [Fact]
+        public void UnknownCodeAndServerDownGiveTheConfigError()
+        {
+            var controller = new NetworkSelectionController(mSettings, mObservor);
+            controller.SelectNetwork("nosuchnetwork", "UK");
+            mObservor.Wait(1);
+            mServer.Dispose();
+            controller.RefreshNetwork();
+            mObservor.Wait(2);
+            Assert.Equal(new[] { "config-error:Something went wrong. Please try again.", "config-error:Something went wrong. Please try again." }, mObservor.Calls);
+        }
+
+        [Fact]
+        public void SearchNearAnAddressAndNearTheStoredLocation()
+        {
+            var controller = LoadNetwork("UK", true);
+            mObservor.Controller = controller;
+            controller.SearchByAddress("London", mObservor, mApp);
+            mObservor.Wait(2);
+            Assert.Equal(new[] { 1, 2, 3, 4, 5, 6 }, Found());
+            Assert.Empty(mObservor.Route);
+            Assert.Equal(51.5074, mObservor.Location.Latitude, 3);
+            Assert.Equal("London", mSettings.GetValue(SharedConstants.LocationSearchKey));
+
+            controller.UserLocationUpdateReveived(-2.2426, 53.4808);
+            controller.SearchByCurrentLocation(mObservor, mApp);
+            mObservor.Wait(3);
+            Assert.Equal(new[] { 16, 17, 18 }, Found().OrderBy(i => i));
+            Assert.Equal(53.4808, mObservor.Location.Latitude, 3);
+        }
+
+        [Fact]
+        public void RouteFromAndToAddressesRunsFromTheDestinationToTheStart()
+        {
+            var controller = LoadNetwork("UK", true);
+            controller.SearchByFromAndToAddresses("Birmingham", "London", mObservor, mObservor, mApp);
+            mObservor.Wait(1);
+            Assert.Equal(new[] { 1, 2, 6, 7, 8, 9, 10, 12, 13, 14, 15 }, Found().OrderBy(i => i));
+            Assert.True(mObservor.Markers.First().Latitude > 52.3 && mObservor.Markers.Last().Latitude < 51.6);
+            Assert.Null(mObservor.Location);
+            Assert.Equal(52.48, mObservor.Route.First().Latitude, 1);
+            Assert.Equal(51.51, mObservor.Route.Last().Latitude, 1);
+        }
+
+        [Fact]
+        public void RouteFromTheCurrentLocationToAnAddress()
+        {
+            var controller = LoadNetwork("UK", true);
+            controller.UserLocationUpdateReveived(-0.1278, 51.5074);
+            controller.SearchByCurrentAndToAddresses("Birmingham", mObservor, mObservor, mApp);
+            mObservor.Wait(1);
+            Assert.Equal(11, mObservor.Markers.Count);
+            Assert.Equal(52.48, mObservor.Route.First().Latitude, 1);
+            Assert.Equal(51.51, mObservor.Route.Last().Latitude, 1);
+        }
+
+        [Fact]
+        public void UnknownPlaceIsNotFound()
+        {
+            var controller = LoadNetwork("UK", true);
+            controller.SearchByFromAndToAddresses("Atlantis", "London", mObservor, mObservor, mApp);
+            mObservor.Wait(1);
+            Assert.Equal(new[] { "not-found:Location has not been found." }, mObservor.Calls);
+        }
+
+        [Fact]
+        public void RegionTextPicksBetweenPlacesOfOneName()
+        {
+            var controller = LoadNetwork("IE", true);
+            mObservor.Controller = controller;
+            controller.SearchByAddress("Newport", mObservor, mApp);
+            mObservor.Wait(2);
+            Assert.Equal(new[] { 26 }, Found());
+        }
+
+        [Fact]
+        public void UntickedFiltersAndTheNetworkCodeExcludeStations()
+        {
+            var controller = LoadNetwork("UK", false);
+            foreach (var facility in controller.Facilities.Where(f => f.Id != 7))
+            {
+                controller.SetFacilitySelected(facility, false);
+            }
+            controller.GetStations(mObservor, -0.1278, 51.5074, mApp);
+            mObservor.Wait(1);
+            Assert.Equal(new[] { 3, 5 }, Found().OrderBy(i => i));
+            Assert.Equal(mServer.Root + "/icons/shell.png", controller.NetworkUrlForOption(105));
+        }
+    }
+}

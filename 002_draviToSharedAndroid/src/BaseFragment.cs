@@ -78,7 +78,7 @@ namespace draviTo.Shared.Android
             {
                 mController = new DraviToTabController();
 
-                mLoader = (FrameLayout)fragmentView.FindViewById(Resource.Id.loader);
+                mLoader = (FrameLayout)fragmentView.FindViewById(Resource.Id.progressSpinner);
                 var mToolbar = (FrameLayout)fragmentView.FindViewById(Resource.Id.bottomToolbar);
                 mBtnSearch = (Button)mToolbar.FindViewById(Resource.Id.toolbar_button_search);
                 mBtnSearch.Text = mController.TxtSearch;

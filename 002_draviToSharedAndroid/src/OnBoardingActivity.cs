@@ -11,13 +11,7 @@ using Android.Widget;
 using Android.Support.V4.Content;
 using Android.Gms.Maps.Model;
 using Android.Views.Animations;
-using draviTo.Entities;
-using draviTo.Domain;
-using draviTo.Devices;
-using draviTo.Controllers.PageDelegates;
 using draviTo.Controllers;
-using draviTo.Utils;
-using ILocationListener = draviTo.Entities.ILocationListener;
 using Android.Runtime;
 using Android.Animation;
 

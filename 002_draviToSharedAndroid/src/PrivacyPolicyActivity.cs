@@ -6,8 +6,6 @@ using draviTo.Controllers;
 using Android.Views;
 using System.Globalization;
 using System.Threading;
-using draviTo.Utils;
-using draviTo.Entities;
 using draviTo.Shared;
 using draviTo.Shared.Android;
 

@@ -343,7 +343,7 @@ namespace draviTo.Shared.Android
                         ShowInvalidList(mBtnNetwork, mNetworkLabel, mNetworkList);
                         break;
                     }
-                case SearchListType.NetworkOption:
+                case SearchListType.NetworkOptions:
                     {
                         ShowInvalidList(mBtnNetworkOptions, mNetworkOptionsLabel, mNetworkOptionsList);
                         break;

@@ -7,9 +7,7 @@ using Android.Widget;
 using Android.Content;
 using System.Timers;
 using Android.Graphics;
-using draviTo.Entities;
 using draviTo.Controllers;
-using draviTo.Utils;
 
 namespace draviTo.Shared.Android
 {

@@ -15,7 +15,6 @@ using Android.Views;
 using Android.Widget;
 using draviToFuelMap.Controller;
 using Firebase.Database;
-using FuelMap.Shared.Android;
 using Square.Picasso;
 
 namespace draviTo.Shared.Android
@@ -48,7 +47,7 @@ namespace draviTo.Shared.Android
         private TextView mFeedbackTitle;
         private TextView mFeedbackCompleteTitle;
         private EditText mEditText;
-        private List<global::MarkerCoordinator> mCoordinators = new List<global::MarkerCoordinator>();
+        private List<MarkerCoordinator> mCoordinators = new List<MarkerCoordinator>();
 
         public StationMapFragment()
         {
@@ -367,12 +366,12 @@ namespace draviTo.Shared.Android
         {
            // Stations that share the same URL each start their own download, and each result
            // updates every marker using that URL.
-           mCoordinators = new List<global::MarkerCoordinator>();
+           mCoordinators = new List<MarkerCoordinator>();
 
             var urls = mMarkers.Select(d => d.IconUrl).ToArray();
             foreach (var url in urls)
             {
-                var coordinator = new global::MarkerCoordinator(this, url);
+                var coordinator = new MarkerCoordinator(this, url);
                 // Picasso delivers the bitmap to the coordinator, which passes it on to
                 // UpdateMarker with its URL.
                 Picasso.With(Context).Load(url).Into(coordinator); 

@@ -6,7 +6,7 @@ using Android.Widget;
 using Android.Runtime;
 using draviTo;
 using Android.Content;
-using tornelia.Android;
+using TorneLia.Android;
 
 namespace draviTo.Shared.Android
 {

@@ -1,0 +1,399 @@
+// Stand-in for Android: Android.Views (View, ViewGroup, Window, LayoutInflater reading the app's
+// Resources/layout/*.axml), Android.Views.Animations and Android.Animation (animators whose frames
+// are queued on the main looper).
+using System;
+using System.Collections.Generic;
+using System.Globalization;
+using System.IO;
+using System.Linq;
+using System.Reflection;
+using System.Xml.Linq;
+using Android.Content;
+using Android.Graphics;
+using Android.Host;
+using Android.Support.V4.App;
+using Android.Widget;
+
+namespace Android.Views
+{
+    public enum ViewStates { Visible = 0, Invisible = 4, Gone = 8 }
+    [Flags] public enum WindowFeatures { NoTitle = 1 }
+    [Flags] public enum WindowManagerFlags { Fullscreen = 1024 }
+    public enum MeasureSpecMode { Unspecified = 0 }
+
+    public class Window : Java.Lang.Object
+    {
+        internal WindowManagerFlags Flags;
+        internal WindowFeatures Features;
+        public void AddFlags(WindowManagerFlags flags) { Flags |= flags; }
+    }
+
+    public class View : Java.Lang.Object
+    {
+        internal const int NaturalSize = 48;
+        internal readonly Context Context;
+        internal ViewGroup ParentGroup;
+        internal Android.App.Activity HostActivity;
+        internal IOnClickListener ClickListener;
+        internal Color? Background;
+        internal int BackgroundResource;
+        int measuredHeight;
+
+        public View(Context context) { Context = context; }
+
+        public int Id { get; set; }
+        public ViewStates Visibility { get; set; }
+        public bool Enabled { get; set; } = true;
+        public float Alpha { get; set; } = 1f;
+        public bool Clickable { get; set; }
+        public int ScrollY { get; set; }
+        public Java.Lang.Object Tag { get; set; }
+        public ViewGroup Parent => ParentGroup;
+        public ViewGroup.LayoutParams LayoutParameters { get; set; }
+        public int PaddingLeft { get; private set; }
+        public int PaddingTop { get; private set; }
+        public int PaddingRight { get; private set; }
+        public int PaddingBottom { get; private set; }
+
+        public int Height => Visibility == ViewStates.Gone ? 0 : LayoutParameters != null && LayoutParameters.Height >= 0 ? LayoutParameters.Height : NaturalHeight();
+        public int Width => LayoutParameters != null && LayoutParameters.Width >= 0 ? LayoutParameters.Width : NaturalSize;
+        public int Bottom => Height;
+        public int MeasuredHeight => measuredHeight;
+        internal virtual int NaturalHeight() => NaturalSize;
+
+        EventHandler click;
+        public event EventHandler Click { add { click += value; Clickable = true; } remove { click -= value; } }
+
+        public void SetOnClickListener(IOnClickListener l) { ClickListener = l; if (l != null) Clickable = true; }
+        public void SetPadding(int left, int top, int right, int bottom) { PaddingLeft = left; PaddingTop = top; PaddingRight = right; PaddingBottom = bottom; }
+        public void SetBackgroundColor(Color color) { Background = color; BackgroundResource = 0; }
+        public void SetBackgroundResource(int resid) { BackgroundResource = resid; Background = null; }
+        public void RequestLayout() { }
+        public void Measure(int widthMeasureSpec, int heightMeasureSpec) { measuredHeight = NaturalHeight(); }
+        public void StartAnimation(Android.Views.Animations.Animation animation) { }
+        public bool Post(Action action) { MainLooper.Instance.Post(action, 0); return true; }
+
+        public View FindViewById(int id) => Find(id);
+        public T FindViewById<T>(int id) where T : View => (T)Find(id);
+        internal virtual View Find(int id) => Id == id ? this : null;
+
+        public static View Inflate(Context context, int resource, ViewGroup root) => LayoutInflater.From(context).Inflate(resource, root);
+
+        /// <summary>Click listener and Click handlers, as a tap does.</summary>
+        internal virtual bool PerformClick()
+        {
+            bool handled = ClickListener != null || click != null;
+            ClickListener?.OnClick(this);
+            click?.Invoke(this, EventArgs.Empty);
+            return handled;
+        }
+
+        /// <summary>True when the view hangs in a live activity's content tree.</summary>
+        internal bool IsAttached
+        {
+            get
+            {
+                View v = this;
+                while (v.ParentGroup != null) v = v.ParentGroup;
+                return v.HostActivity != null && v.HostActivity.State != Android.App.Activity.Destroyed;
+            }
+        }
+
+        public interface IOnClickListener { void OnClick(View v); }
+
+        public static class MeasureSpec
+        {
+            public static int MakeMeasureSpec(int size, MeasureSpecMode mode) => size | (int)mode;
+        }
+    }
+
+    public class ViewGroup : View
+    {
+        internal readonly List<View> Children = new List<View>();
+        public ViewGroup(Context context) : base(context) { }
+
+        public int ChildCount => Children.Count;
+        public View GetChildAt(int index) => index >= 0 && index < Children.Count ? Children[index] : null;
+
+        public void AddView(View child)
+        {
+            if (child.ParentGroup != null) throw new InvalidOperationException("The specified child already has a parent. You must call removeView() on the child's parent first.");
+            child.LayoutParameters = GenerateLayoutParams(child.LayoutParameters);
+            child.ParentGroup = this;
+            Children.Add(child);
+        }
+
+        public void RemoveView(View view)
+        {
+            if (view != null && Children.Remove(view)) view.ParentGroup = null;
+        }
+
+        internal void RemoveAllViews() { foreach (var c in Children.ToList()) RemoveView(c); }
+
+        internal virtual LayoutParams GenerateLayoutParams(LayoutParams p) => p ?? new LayoutParams(-2, -2);
+
+        internal override View Find(int id) => Id == id ? this : Children.Select(c => c.Find(id)).FirstOrDefault(v => v != null);
+
+        internal override int NaturalHeight() => Children.Sum(c => c.Height);
+
+        /// <summary>The children a user sees (ViewPager shows its current page only).</summary>
+        internal virtual IEnumerable<View> ShownChildren() => Children.Where(c => c.Visibility == ViewStates.Visible);
+
+        public class LayoutParams : Java.Lang.Object
+        {
+            public LayoutParams(int width, int height) { Width = width; Height = height; }
+            public int Width { get; set; }
+            public int Height { get; set; }
+        }
+    }
+
+    public class LayoutInflater : Java.Lang.Object
+    {
+        const string AndroidNs = "http://schemas.android.com/apk/res/android";
+        static readonly Dictionary<string, Type> ViewTypes = new Dictionary<string, Type>
+        {
+            ["View"] = typeof(View), ["LinearLayout"] = typeof(LinearLayout), ["RelativeLayout"] = typeof(RelativeLayout),
+            ["FrameLayout"] = typeof(FrameLayout), ["TextView"] = typeof(TextView), ["Button"] = typeof(Button),
+            ["ImageView"] = typeof(ImageView), ["ImageButton"] = typeof(ImageButton), ["EditText"] = typeof(EditText),
+            ["ListView"] = typeof(ListView), ["ScrollView"] = typeof(ScrollView), ["CheckBox"] = typeof(CheckBox),
+            ["WebView"] = typeof(Android.Webkit.WebView),
+            ["android.support.v4.view.ViewPager"] = typeof(Android.Support.V4.View.ViewPager),
+            ["com.airbnb.lottie.LottieAnimationView"] = typeof(Com.Airbnb.Lottie.LottieAnimationView),
+        };
+
+        readonly Context context;
+        readonly FragmentManager fragments;
+
+        internal LayoutInflater(Context context, FragmentManager fragments) { this.context = context; this.fragments = fragments; }
+
+        public static LayoutInflater From(Context context) => new LayoutInflater(context, (context as Android.App.Activity)?.HostFragments());
+
+        public View Inflate(int resource, ViewGroup root) => Inflate(resource, root, root != null);
+
+        public View Inflate(int resource, ViewGroup root, bool attachToRoot)
+        {
+            var element = LoadLayout(resource);
+            if (element.Name.LocalName == "merge")
+            {
+                if (root == null || !attachToRoot) throw new InvalidOperationException("<merge /> can be used only with a valid ViewGroup root and attachToRoot=true");
+                foreach (var child in element.Elements()) AddBuilt(root, child);
+                return root;
+            }
+            var view = Build(element, root);
+            if (root != null && attachToRoot) { root.AddView(view); return root; }
+            return view;
+        }
+
+        static XElement LoadLayout(int resource)
+        {
+            var name = ResourceNames.Layout(resource) ?? throw new Exception("Resources$NotFoundException: Resource ID #0x" + resource.ToString("x"));
+            var file = ResourceNames.LayoutFile(name) ?? throw new FileNotFoundException("Layout file not found: Resources/layout/" + name + ".axml");
+            return XDocument.Load(file).Root;
+        }
+
+        void AddBuilt(ViewGroup parent, XElement element)
+        {
+            var child = Build(element, parent);
+            if (child != null && child.ParentGroup == null) parent.AddView(child);
+        }
+
+        static string Attr(XElement e, string name) => (string)e.Attribute(XName.Get(name, AndroidNs));
+
+        View Build(XElement e, ViewGroup paramsParent)
+        {
+            var tag = e.Name.LocalName;
+            View view;
+            if (tag == "include")
+            {
+                var layout = ((string)e.Attribute("layout") ?? "").Split('/').Last();
+                view = Build(LoadLayout(ResourceNames.LayoutValue(layout) ?? 0), paramsParent);
+                if (Attr(e, "id") is string includeId) view.Id = IdOf(includeId);
+                if (Attr(e, "visibility") is string vis) view.Visibility = vis == "gone" ? ViewStates.Gone : vis == "invisible" ? ViewStates.Invisible : ViewStates.Visible;
+                return view;
+            }
+            else if (tag == "fragment")
+            {
+                view = InflateFragment(e, paramsParent);
+            }
+            else
+            {
+                if (!ViewTypes.TryGetValue(tag, out var type)) type = e.HasElements ? typeof(FrameLayout) : typeof(View);
+                view = (View)Activator.CreateInstance(type, context);
+                if (view is ViewGroup group)
+                    foreach (var child in e.Elements()) AddBuilt(group, child);
+            }
+            Apply(e, view, paramsParent);
+            return view;
+        }
+
+        View InflateFragment(XElement e, ViewGroup parent)
+        {
+            var className = (string)e.Attribute("class") ?? Attr(e, "name");
+            if (fragments == null) throw new InvalidOperationException("<fragment> needs a FragmentActivity: " + className);
+            var id = IdOf(Attr(e, "id"));
+            return fragments.AddFromLayout(className, id, parent);
+        }
+
+        static int IdOf(string value) => string.IsNullOrEmpty(value) ? 0 : ResourceNames.IdValue(value.Split('/').Last(), true).Value;
+
+        static void Apply(XElement e, View view, ViewGroup paramsParent)
+        {
+            var id = Attr(e, "id");
+            if (id != null) view.Id = IdOf(id);
+            var lp = new ViewGroup.LayoutParams(Size(Attr(e, "layout_width")), Size(Attr(e, "layout_height")));
+            if (paramsParent != null) lp = paramsParent.GenerateLayoutParams(lp);
+            if (lp is LinearLayout.LayoutParams llp && float.TryParse(Attr(e, "layout_weight"), NumberStyles.Float, CultureInfo.InvariantCulture, out var w)) llp.Weight = w;
+            view.LayoutParameters = lp;
+            switch (Attr(e, "visibility"))
+            {
+                case "invisible": view.Visibility = ViewStates.Invisible; break;
+                case "gone": view.Visibility = ViewStates.Gone; break;
+                case "visible": view.Visibility = ViewStates.Visible; break;
+            }
+            if (Attr(e, "enabled") == "false") view.Enabled = false;
+            if (Attr(e, "clickable") == "true") view.Clickable = true;
+            if (float.TryParse(Attr(e, "alpha"), NumberStyles.Float, CultureInfo.InvariantCulture, out var alpha)) view.Alpha = alpha;
+            var background = Attr(e, "background");
+            if (background != null)
+            {
+                if (background.StartsWith("#")) view.SetBackgroundColor(Color.Parse(background));
+                else if (ResourceNames.DrawableValue(background.Split('/').Last()) is int bg) view.SetBackgroundResource(bg);
+            }
+            if (view is TextView text)
+            {
+                if (Attr(e, "text") is string t) text.Text = t;
+                text.Hint = Attr(e, "hint");
+                if (Attr(e, "textColor") is string tc && tc.StartsWith("#")) text.SetTextColor(Color.Parse(tc));
+            }
+            if (view is CompoundButton box && Attr(e, "checked") == "true") box.Checked = true;
+            if (view is ImageView image && Attr(e, "src") is string src && ResourceNames.DrawableValue(src.Split('/').Last()) is int srcId)
+                image.SetImageResource(srcId);
+        }
+
+        static int Size(string value)
+        {
+            if (value == null || value == "wrap_content") return -2;
+            if (value == "match_parent" || value == "fill_parent") return -1;
+            var digits = new string(value.TakeWhile(c => char.IsDigit(c) || c == '.').ToArray());
+            return float.TryParse(digits, NumberStyles.Float, CultureInfo.InvariantCulture, out var f) ? (int)f : -2;
+        }
+    }
+}
+
+namespace Android.Views.Animations
+{
+    public class Animation : Java.Lang.Object
+    {
+        public Java.Lang.Object Interpolator { get; set; }
+        public long Duration { get; set; }
+    }
+
+    public class AlphaAnimation : Animation
+    {
+        public AlphaAnimation(float fromAlpha, float toAlpha) { }
+    }
+
+    public class AccelerateInterpolator : Java.Lang.Object { }
+}
+
+namespace Android.Animation
+{
+    /// <summary>Runs from the first to the last value over the duration in real time; every frame
+    /// and AnimationEnd is a message on the main looper.</summary>
+    public class ValueAnimator : Java.Lang.Object
+    {
+        const int FrameMillis = 40;
+        double[] values;
+        bool ints;
+        long duration = 300;
+
+        internal ValueAnimator() { }
+
+        public static ValueAnimator OfInt(params int[] values) => new ValueAnimator().Init<ValueAnimator>(values.Select(v => (double)v), true);
+
+        internal T Init<T>(IEnumerable<double> v, bool isInt) where T : ValueAnimator { values = v.ToArray(); ints = isInt; return (T)this; }
+
+        public Java.Lang.Object AnimatedValue { get; private set; }
+
+        public event EventHandler<AnimatorUpdateEventArgs> Update;
+        public event EventHandler AnimationEnd;
+
+        public ValueAnimator SetDuration(long duration) { this.duration = duration; return this; }
+
+        public void Start()
+        {
+            var looper = MainLooper.Instance;
+            long start = looper.Now;
+            looper.BeginOperation();
+            void Frame()
+            {
+                double fraction = duration <= 0 ? 1 : Math.Min(1, (looper.Now - start) / (double)duration);
+                SetFraction(fraction);
+                if (fraction < 1) { looper.Post(Frame, FrameMillis); return; }
+                try { AnimationEnd?.Invoke(this, EventArgs.Empty); }
+                finally { looper.EndOperation(); }
+            }
+            looper.Post(Frame, 0);
+        }
+
+        void SetFraction(double fraction)
+        {
+            double value = values.Length == 0 ? 0 : values[0];
+            if (values.Length > 1)
+            {
+                double pos = fraction * (values.Length - 1);
+                int i = Math.Min((int)pos, values.Length - 2);
+                value = values[i] + (values[i + 1] - values[i]) * (pos - i);
+            }
+            object boxed = ints ? (object)(int)Math.Round(value) : (float)value;
+            AnimatedValue = new Java.Lang.Object(boxed);
+            SetTargetValue(boxed);
+            Update?.Invoke(this, new AnimatorUpdateEventArgs(this));
+        }
+
+        internal virtual void SetTargetValue(object value) { }
+
+        public class AnimatorUpdateEventArgs : EventArgs
+        {
+            public AnimatorUpdateEventArgs(ValueAnimator animation) { Animation = animation; }
+            public ValueAnimator Animation { get; }
+        }
+    }
+
+    /// <summary>Sets the named property on its target each frame: through a method exported as
+    /// "set&lt;Name&gt;", else a property or Set&lt;Name&gt; method of that name.</summary>
+    public class ObjectAnimator : ValueAnimator
+    {
+        Action<object> setter;
+
+        internal ObjectAnimator() { }
+
+        public static ObjectAnimator OfFloat(Java.Lang.Object target, string propertyName, params float[] values)
+            => new ObjectAnimator { setter = Setter(target, propertyName) }.Init<ObjectAnimator>(values.Select(v => (double)v), false);
+
+        public static ObjectAnimator OfInt(Java.Lang.Object target, string propertyName, params int[] values)
+            => new ObjectAnimator { setter = Setter(target, propertyName) }.Init<ObjectAnimator>(values.Select(v => (double)v), true);
+
+        internal override void SetTargetValue(object value) => setter?.Invoke(value);
+
+        static Action<object> Setter(object target, string name)
+        {
+            var upper = char.ToUpperInvariant(name[0]) + name.Substring(1);
+            var type = target.GetType();
+            var flags = BindingFlags.Public | BindingFlags.NonPublic | BindingFlags.Instance;
+            var method = type.GetMethods(flags).FirstOrDefault(m => m.GetParameters().Length == 1 &&
+                             string.Equals(m.GetCustomAttribute<Java.Interop.ExportAttribute>()?.Name, "set" + upper, StringComparison.OrdinalIgnoreCase))
+                         ?? type.GetMethods(flags).FirstOrDefault(m => m.GetParameters().Length == 1 && m.Name == "Set" + upper);
+            if (method != null)
+            {
+                var pt = method.GetParameters()[0].ParameterType;
+                return v => method.Invoke(target, new[] { Convert.ChangeType(v, pt, CultureInfo.InvariantCulture) });
+            }
+            var prop = type.GetProperty(upper, flags | BindingFlags.IgnoreCase);
+            if (prop?.CanWrite == true)
+                return v => prop.SetValue(target, Convert.ChangeType(v, prop.PropertyType, CultureInfo.InvariantCulture));
+            AndroidHost.WriteLog("[log] ObjectAnimator: no property " + name + " on " + type.Name);
+            return null;
+        }
+    }
+}

@@ -51,7 +51,7 @@ namespace Android.App
         protected virtual void OnStop() { }
         protected virtual void OnDestroy() { }
 
-        /// <summary>The back key; by default the activity finishes.</summary>
+        // The back key; by default the activity finishes.
         public virtual void OnBackPressed() => Finish();
 
         public virtual void OnRequestPermissionsResult(int requestCode, string[] permissions, [GeneratedEnum] Permission[] grantResults) { }
@@ -61,10 +61,8 @@ namespace Android.App
         public void SetContentView(int layoutResID)
         {
             Content.RemoveAllViews();
-            new LayoutInflater(this, HostFragments()).Inflate(layoutResID, Content, true);
+            LayoutInflater.From(this).Inflate(layoutResID, Content, true);
         }
-
-        internal virtual Android.Support.V4.App.FragmentManager HostFragments() => null;
 
         public View FindViewById(int id) => Content.FindViewById(id);
         public T FindViewById<T>(int id) where T : View => (T)FindViewById(id);
@@ -83,7 +81,7 @@ namespace Android.App
         internal virtual void DispatchFragments(int state) { }
     }
 
-    /// <summary>A dialog kept in the host's list of open dialogs until dismissed.</summary>
+    // A dialog kept in the host's list of open dialogs until dismissed.
     public class AlertDialog : Java.Lang.Object
     {
         internal const int Positive = -1, Negative = -2, Neutral = -3;
@@ -105,7 +103,7 @@ namespace Android.App
         public void Show() { lock (Open) if (!Open.Contains(this)) Open.Add(this); }
         public void Dismiss() { lock (Open) Open.Remove(this); }
 
-        /// <summary>Host side: a button press runs its handler, then the dialog goes away.</summary>
+        // Host side: a button press runs its handler, then the dialog goes away.
         internal void Press(int which)
         {
             var handler = Buttons[which].Handler;
@@ -129,7 +127,7 @@ namespace Android.Host
 {
     using Android.App;
 
-    /// <summary>The running activities, top last. Starting and finishing are queued on the looper.</summary>
+    // The running activities, top last. Starting and finishing are queued on the looper.
     internal static class ActivityStack
     {
         internal static readonly List<Activity> Stack = new List<Activity>();
@@ -184,7 +182,7 @@ namespace Android.Host
             lock (AlertDialog.Open) AlertDialog.Open.RemoveAll(d => d.Owner == activity);
         }
 
-        /// <summary>The back key: cancels the top cancelable dialog, else asks the top activity.</summary>
+        // The back key: cancels the top cancelable dialog, else asks the top activity.
         public static void Back()
         {
             var top = Top;

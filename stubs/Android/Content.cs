@@ -58,7 +58,7 @@ namespace Android.Content
         void Apply();
     }
 
-    /// <summary>One preferences file per name, kept as JSON in &lt;data&gt;/shared_prefs/&lt;name&gt;.json.</summary>
+    // One preferences file per name, kept as JSON in <data>/shared_prefs/<name>.json.
     internal sealed class SharedPreferences : Java.Lang.Object, ISharedPreferences
     {
         static readonly Dictionary<string, SharedPreferences> open = new Dictionary<string, SharedPreferences>();
@@ -147,7 +147,7 @@ namespace Android.Content.PM
         }
     }
 
-    /// <summary>The app's Properties/AndroidManifest.xml, copied next to the app assembly.</summary>
+    // The app's Properties/AndroidManifest.xml, copied next to the app assembly.
     internal sealed class AppManifest
     {
         public string Package = "", VersionName = "";

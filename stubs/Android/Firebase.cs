@@ -33,7 +33,7 @@ namespace Firebase.Database
             return new DatabaseReference(database, p);
         }
 
-        /// <summary>A child with a new unique key (nothing is written until SetValue).</summary>
+        // A child with a new unique key (nothing is written until SetValue).
         public DatabaseReference Push() => Child("-" + System.Guid.NewGuid().ToString("N").Substring(0, 19));
 
         public void SetValue(Java.Lang.Object value)
@@ -52,9 +52,6 @@ namespace Firebase.Database
                     null => null,
                     bool b => JsonValue.Create(b),
                     int n => JsonValue.Create(n),
-                    long n => JsonValue.Create(n),
-                    double d => JsonValue.Create(d),
-                    float f => JsonValue.Create(f),
                     _ => JsonValue.Create(value.ToString()),
                 };
                 if (key == null) root[database] = json;

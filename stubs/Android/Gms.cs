@@ -135,7 +135,7 @@ namespace Android.Gms.Maps
         public void SetInfoWindowAdapter(IInfoWindowAdapter adapter) { infoWindowAdapter = adapter; }
         public void SetOnInfoWindowClickListener(IOnInfoWindowClickListener listener) { infoWindowClickListener = listener; }
 
-        /// <summary>Host side: a marker tap opens its info window (asking the adapter) and centres it.</summary>
+        // Host side: a marker tap opens its info window (asking the adapter) and centres it.
         internal void TapMarker(Marker marker)
         {
             InfoWindowMarker = marker;
@@ -177,7 +177,7 @@ namespace Android.Gms.Maps
 
         public static SupportMapFragment NewInstance() => new SupportMapFragment();
 
-        /// <summary>The callback gets the map in a later message on the main looper.</summary>
+        // The callback gets the map in a later message on the main looper.
         public void GetMapAsync(IOnMapReadyCallback callback) => MainLooper.Instance.Post(() => callback.OnMapReady(Map), 0);
 
         public override View OnCreateView(LayoutInflater inflater, ViewGroup container, Bundle savedInstanceState) => new MapSurface(Context, Map);
@@ -186,7 +186,7 @@ namespace Android.Gms.Maps
 
 namespace Android.Host
 {
-    /// <summary>The view a map fragment shows; the screen print lists its map's state.</summary>
+    // The view a map fragment shows; the screen print lists its map's state.
     internal sealed class MapSurface : Android.Widget.FrameLayout
     {
         internal readonly Android.Gms.Maps.GoogleMap Map;
@@ -222,7 +222,7 @@ namespace Android.Gms.Analytics
 
         public void SetScreenName(string screenName) { this.screenName = screenName; }
 
-        /// <summary>Writes the hit to the device log, e.g. "[analytics] screen LanguageScreen".</summary>
+        // Writes the hit to the device log, e.g. "[analytics] screen LanguageScreen".
         public void Send(IDictionary<string, string> hit)
         {
             hit.TryGetValue("&t", out var type);

@@ -1,7 +1,6 @@
 // Stand-in for Android: Android.Graphics (Color, Bitmap whose size is read from the PNG header,
 // BitmapFactory) and Android.Graphics.Drawables.
 using System;
-using System.Globalization;
 using System.IO;
 using System.Threading.Tasks;
 
@@ -18,14 +17,6 @@ namespace Android.Graphics
 
         public static explicit operator int(Color c) => c.argb;
         internal static Color FromInt(int argb) => new Color(unchecked((uint)argb));
-
-        internal static Color Parse(string hex)
-        {
-            var h = hex.TrimStart('#');
-            if (h.Length == 3 || h.Length == 4) h = string.Concat(System.Linq.Enumerable.Select(h, ch => new string(ch, 2)));
-            var v = uint.Parse(h, NumberStyles.HexNumber);
-            return new Color(h.Length <= 6 ? 0xFF000000 | v : v);
-        }
 
         public override string ToString()
         {
@@ -56,7 +47,7 @@ namespace Android.Graphics
             public int OutHeight { get; set; }
         }
 
-        /// <summary>Reads width and height from a PNG's IHDR chunk; anything else does not decode (null).</summary>
+        // Reads width and height from a PNG's IHDR chunk; anything else does not decode (null).
         public static Bitmap DecodeByteArray(byte[] data, int offset, int length) => Decode(data, offset, length, null, null);
 
         public static Task<Bitmap> DecodeFileAsync(string pathName, Options opts)

@@ -1,5 +1,6 @@
-// Stand-in for Android: the host side the device program drives (boot, looper access, input
-// events, screen print) and the lookup of the app's Resource ids, layouts and drawables.
+// Stand-in for Android: the host side that the device program drives: boot, the main looper,
+// input events (taps, typing, back, swipes, location fixes, map taps, dialog buttons) and a text
+// print of the screen.
 using System;
 using System.Collections.Generic;
 using System.Globalization;
@@ -15,72 +16,17 @@ using Android.Widget;
 
 namespace Android.Host
 {
-    public sealed class ViewInfo
-    {
-        public View View { get; internal set; }
-        public string Type { get; internal set; }
-        public int Id { get; internal set; }
-        public string IdName { get; internal set; }
-        public string Text { get; internal set; }
-        public string Hint { get; internal set; }
-        public bool Enabled { get; internal set; }
-        public bool? Checked { get; internal set; }
-        public string Image { get; internal set; }
-        public string TextColor { get; internal set; }
-        public string Background { get; internal set; }
-        public string Url { get; internal set; }
-        public MapInfo Map { get; internal set; }
-        public IReadOnlyList<ViewInfo> Children { get; internal set; }
-    }
-
-    public sealed class DialogInfo
-    {
-        public string Title { get; internal set; }
-        public string Message { get; internal set; }
-        public IReadOnlyList<string> Buttons { get; internal set; }
-        public bool Cancelable { get; internal set; }
-    }
-
-    public sealed class MarkerInfo
-    {
-        public int Number { get; internal set; }
-        public double Latitude { get; internal set; }
-        public double Longitude { get; internal set; }
-        public string Tag { get; internal set; }
-        public string Icon { get; internal set; }
-    }
-
-    public sealed class RouteInfo
-    {
-        public IReadOnlyList<(double Latitude, double Longitude)> Points { get; internal set; }
-        public string Color { get; internal set; }
-        public float Width { get; internal set; }
-    }
-
-    public sealed class MapInfo
-    {
-        public IReadOnlyList<MarkerInfo> Markers { get; internal set; }
-        public IReadOnlyList<RouteInfo> Routes { get; internal set; }
-        public double CameraLatitude { get; internal set; }
-        public double CameraLongitude { get; internal set; }
-        public string CameraBounds { get; internal set; }
-        public bool Traffic { get; internal set; }
-        public int? InfoWindowMarker { get; internal set; }
-    }
-
-    /// <summary>The Android host the device program drives. Everything the app does runs on one main
-    /// looper thread; the input methods run there, then wait until the app is idle.</summary>
+    // Everything the app does runs on one main looper thread. The input methods run there, then
+    // wait until the app is idle; they return false when the target is missing, disabled or a
+    // dialog is in the way. Exceptions the app throws are logged as "[error] ..." and kept in Errors.
     public static class AndroidHost
     {
         static readonly List<string> errors = new List<string>(), log = new List<string>();
 
-        /// <summary>Folder for SharedPreferences, permissions.txt and firebase.json (set before Boot).</summary>
+        // Settings, read at Boot.
         public static string DataDir { get; set; } = Path.Combine(AppContext.BaseDirectory, "data");
-        /// <summary>Device locale tag, e.g. "en-GB", "es-ES" (set before Boot).</summary>
         public static string Locale { get; set; } = "en-GB";
-        /// <summary>Receives each log line as it happens ("[analytics] ...", "[open] ...", "[error] ...").</summary>
         public static Action<string> LogHandler { get; set; } = Console.WriteLine;
-        /// <summary>Seconds the input methods wait for the app to go idle.</summary>
         public static double IdleTimeoutSeconds { get; set; } = 30;
 
         public static Assembly AppAssembly { get; private set; }
@@ -105,8 +51,8 @@ namespace Android.Host
             => new[] { AppContext.BaseDirectory, AppAssembly != null ? Path.GetDirectoryName(AppAssembly.Location) : null, Environment.CurrentDirectory }
                .Where(d => !string.IsNullOrEmpty(d)).Distinct();
 
-        /// <summary>Sets the culture from Locale, starts the main looper, runs the app's
-        /// Resource.UpdateIdValues() and launches the [Activity(MainLauncher = true)] activity.</summary>
+        // Sets the .NET culture from Locale, starts the main looper, runs the app's
+        // Resource.UpdateIdValues() and launches the [Activity(MainLauncher = true)] activity.
         public static void Boot(Assembly app)
         {
             if (IsRunning) Shutdown();
@@ -116,20 +62,17 @@ namespace Android.Host
             lock (log) log.Clear();
             CultureInfo culture;
             try { culture = new CultureInfo(Locale); } catch (CultureNotFoundException) { culture = new CultureInfo("en-GB"); }
-            CultureInfo.DefaultThreadCurrentCulture = culture;
-            CultureInfo.DefaultThreadCurrentUICulture = culture;
-            CultureInfo.CurrentCulture = culture;
-            CultureInfo.CurrentUICulture = culture;
+            CultureInfo.DefaultThreadCurrentCulture = CultureInfo.DefaultThreadCurrentUICulture = culture;
+            CultureInfo.CurrentCulture = CultureInfo.CurrentUICulture = culture;
             Java.Util.Locale.Default = Java.Util.Locale.FromTag(Locale);
             SharedPreferences.Reset();
             Android.Content.PM.AppManifest.Reset();
             Locations.Reset();
             ActivityStack.Reset();
-            var looper = MainLooper.Start(culture);
-            var launcher = ActivityTypes(app).FirstOrDefault(t => t.GetCustomAttribute<ActivityAttribute>()?.MainLauncher == true)
+            var launcher = ActivityTypes().FirstOrDefault(t => t.GetCustomAttribute<ActivityAttribute>()?.MainLauncher == true)
                            ?? throw new InvalidOperationException("No activity with [Activity(MainLauncher = true)] in " + app.GetName().Name);
             AppLabel = launcher.GetCustomAttribute<ActivityAttribute>().Label ?? launcher.Name;
-            looper.Invoke(() =>
+            MainLooper.Start(culture).Invoke(() =>
             {
                 Android.Runtime.ResourceIdManager.UpdateIdValues();
                 Application.Context = new Context();
@@ -138,23 +81,23 @@ namespace Android.Host
             WaitIdle();
         }
 
-        /// <summary>Stops the looper and forgets the running activities (like killing the process).</summary>
+        // Stops the looper and forgets the activities, like killing the app's process.
         public static void Shutdown()
         {
             MainLooper.Running?.Stop();
             ActivityStack.Reset();
         }
 
-        /// <summary>Runs the function on the main looper and waits for it; exceptions are rethrown.</summary>
+        // Runs on the main looper and waits; exceptions are rethrown to the caller.
         public static T Run<T>(Func<T> func) => MainLooper.Instance.Invoke(func);
         public static void Run(Action action) => MainLooper.Instance.Invoke(action);
 
-        /// <summary>Waits until nothing is due on the looper and no download, animation or HTTP
-        /// request is in flight. Posts delayed into the future don't count.</summary>
+        // Idle: nothing due on the looper and no download, animation or HTTP request in flight
+        // (posts delayed into the future don't count). False on timeout.
         public static bool WaitIdle(double timeoutSeconds = -1)
             => MainLooper.Instance.WaitIdle((int)((timeoutSeconds < 0 ? IdleTimeoutSeconds : timeoutSeconds) * 1000));
 
-        /// <summary>Lets the given real time pass (delayed posts fire when due), then waits for idle.</summary>
+        // Lets real time pass (delayed posts fire when due), then waits for idle.
         public static void Wait(double seconds)
         {
             System.Threading.Thread.Sleep(TimeSpan.FromSeconds(Math.Max(0, seconds)));
@@ -163,46 +106,43 @@ namespace Android.Host
 
         public static Activity TopActivity => IsRunning ? Run(() => ActivityStack.Top) : null;
 
-        /// <summary>Starts an activity by class name (simple or full), as an explicit Intent does.</summary>
+        // Starts an activity by class name (simple or full), as an explicit Intent does.
         public static void StartActivity(string className)
         {
-            var type = ActivityTypes(AppAssembly).FirstOrDefault(t => string.Equals(t.FullName, className, StringComparison.OrdinalIgnoreCase))
-                       ?? ActivityTypes(AppAssembly).FirstOrDefault(t => string.Equals(t.Name, className, StringComparison.OrdinalIgnoreCase))
+            var type = ActivityTypes().FirstOrDefault(t => Same(t.FullName, className)) ?? ActivityTypes().FirstOrDefault(t => Same(t.Name, className))
                        ?? throw new ArgumentException("Unknown activity " + className);
             Act(() => { ActivityStack.Start(new Intent(Application.Context, type)); return true; });
         }
 
-        /// <summary>The back key: cancels the top dialog if cancelable, else OnBackPressed.</summary>
+        // The back key: cancels the top dialog if it is cancelable, else OnBackPressed.
         public static void Back() => Act(() => { ActivityStack.Back(); return true; });
 
-        /// <summary>A location fix from the device: to LocationManager listeners and fused callbacks.</summary>
+        // A fix typed at the device, for LocationManager listeners and fused-provider callbacks.
         public static void DeliverLocation(double latitude, double longitude) => Act(() => { Locations.Deliver(latitude, longitude); return true; });
 
-        public static IReadOnlyList<DialogInfo> Dialogs() => Run(() => OpenDialogs().Select(d => new DialogInfo
-        {
-            Title = d.Title, Message = d.Message, Cancelable = d.Cancelable, Buttons = d.Buttons.Values.Select(b => b.Text).ToList()
-        }).ToList());
+        // Open dialogs of the top activity: (title, message, button texts).
+        public static IReadOnlyList<(string Title, string Message, string[] Buttons)> Dialogs()
+            => Run(() => OpenDialogs().Select(d => (d.Title, d.Message, d.Buttons.Values.Select(b => b.Text).ToArray())).ToList());
 
-        /// <summary>Presses the button with this text (case-insensitive) on the top-most open dialog.</summary>
+        // Presses the button with this text (any case) on the top-most dialog that has it.
         public static bool PressDialogButton(string text) => Act(() =>
         {
             var dialog = OpenDialogs().LastOrDefault(d => d.Buttons.Values.Any(b => Same(b.Text, text)));
-            if (dialog == null) return false;
-            dialog.Press(dialog.Buttons.First(b => Same(b.Value.Text, text)).Key);
-            return true;
+            dialog?.Press(dialog.Buttons.First(b => Same(b.Value.Text, text)).Key);
+            return dialog != null;
         });
 
         public static string IdName(int id) => ResourceNames.IdName(id);
 
-        /// <summary>The first shown view of the top activity whose id name, else whose text, matches.</summary>
+        // First shown view of the top activity with this id name, else with this text (preferring
+        // one a tap reaches), else with this id name in any case.
         public static View FindView(string idNameOrText) => Run(() => Find(idNameOrText));
 
-        /// <summary>A tap: clicks the view or its nearest clickable ancestor, or the ListView row it is in.
-        /// False when not found, disabled, or a dialog is in the way.</summary>
+        // A tap: clicks the view or its nearest clickable ancestor, or the ListView row it is in.
         public static bool Tap(string idNameOrText) => Act(() => Find(idNameOrText) is View v && TapView(v));
         public static bool Tap(View view) => Act(() => TapView(view));
 
-        /// <summary>Replaces an EditText's text (TextChanged fires). False when not found or disabled.</summary>
+        // Replaces an EditText's text (TextChanged fires).
         public static bool Type(string idNameOrText, string text) => Act(() =>
         {
             if (!(Find(idNameOrText) is EditText edit) || !edit.Enabled || Blocked()) return false;
@@ -210,7 +150,7 @@ namespace Android.Host
             return true;
         });
 
-        /// <summary>Swipes the first shown ViewPager to the page (PageSelected fires on a change).</summary>
+        // Swipes the first shown ViewPager to the page (PageSelected fires on a change).
         public static bool Swipe(int page) => Act(() =>
         {
             var pager = Shown().OfType<Android.Support.V4.View.ViewPager>().FirstOrDefault();
@@ -219,9 +159,8 @@ namespace Android.Host
             return true;
         });
 
-        public static MapInfo Map() => Run(() => ShownMap() is GoogleMap m ? DescribeMap(m) : null);
-
-        /// <summary>Taps marker number n (1 = first added, as in the screen print).</summary>
+        // Map taps on the shown map. Marker numbers count from 1 in the order markers were added,
+        // as in the screen print. A marker tap opens its info window (asking the adapter).
         public static bool TapMarker(int number) => Act(() =>
         {
             var map = ShownMap();
@@ -229,11 +168,7 @@ namespace Android.Host
             map.TapMarker(map.Markers[number - 1]);
             return true;
         });
-
-        /// <summary>Taps the open info window (OnInfoWindowClick).</summary>
         public static bool TapInfoWindow() => Act(() => ShownMap() is GoogleMap m && !Blocked() && m.TapInfoWindow());
-
-        /// <summary>Taps the map away from markers (MapClick at the camera target; closes the info window).</summary>
         public static bool TapMap() => Act(() =>
         {
             var map = ShownMap();
@@ -244,18 +179,17 @@ namespace Android.Host
 
         public static string WebViewUrl() => Run(() => Shown().OfType<Android.Webkit.WebView>().FirstOrDefault()?.Url);
 
-        /// <summary>The shown view tree of the top activity (null when no activity runs).</summary>
-        public static ViewInfo Describe() => Run(() => ActivityStack.Top is Activity a ? Describe(a.Content) : null);
-
-        /// <summary>The screen as text: top activity, its shown views indented (type, #id, "text",
-        /// state, image), map state under the map view, then open dialogs with their [buttons].</summary>
+        // The screen as text: the top activity's class name, then its shown views one a line,
+        // indented by depth: Type #idname [x]/[ ] "text" disabled color=.. bg=.. img=.. url=..;
+        // under a Map: camera, markers ("marker <n> lat,lng tag=.. icon=.."), routes; last the
+        // open dialogs: Dialog "title" "message" [Button]...
         public static string Screen() => Run(() =>
         {
             var sb = new StringBuilder();
             var top = ActivityStack.Top;
             if (top == null) return "(no activity)\n";
             sb.Append(top.GetType().Name).Append('\n');
-            foreach (var child in top.Content.ShownChildren()) Print(Describe(child), 1, sb);
+            foreach (var child in top.Content.ShownChildren()) Print(child, 1, sb);
             foreach (var d in OpenDialogs())
             {
                 sb.Append("Dialog");
@@ -267,7 +201,7 @@ namespace Android.Host
             return sb.ToString();
         });
 
-        // ---- helpers (run on the looper) ----
+        // ---- helpers, run on the looper ----
 
         static bool Act(Func<bool> action)
         {
@@ -278,8 +212,8 @@ namespace Android.Host
 
         static bool Same(string a, string b) => string.Equals((a ?? "").Trim(), (b ?? "").Trim(), StringComparison.OrdinalIgnoreCase);
 
-        static IEnumerable<Type> ActivityTypes(Assembly app)
-            => new[] { app }.Concat(AppDomain.CurrentDomain.GetAssemblies()).Where(a => a != null && !a.IsDynamic).Distinct()
+        static IEnumerable<Type> ActivityTypes()
+            => new[] { AppAssembly }.Concat(AppDomain.CurrentDomain.GetAssemblies()).Where(a => a != null && !a.IsDynamic).Distinct()
                .SelectMany(a => { try { return a.GetTypes(); } catch (ReflectionTypeLoadException e) { return e.Types.Where(t => t != null); } })
                .Where(t => typeof(Activity).IsAssignableFrom(t) && !t.IsAbstract);
 
@@ -314,17 +248,14 @@ namespace Android.Host
             return shown.FirstOrDefault(v => ResourceNames.IdName(v.Id) == query)
                    ?? shown.FirstOrDefault(v => v is TextView t && Same(t.Text, query) && TapTarget(v) != null)
                    ?? shown.FirstOrDefault(v => v is TextView t && Same(t.Text, query))
-                   ?? shown.FirstOrDefault(v => string.Equals(ResourceNames.IdName(v.Id), query, StringComparison.OrdinalIgnoreCase));
+                   ?? shown.FirstOrDefault(v => Same(ResourceNames.IdName(v.Id), query));
         }
 
-        /// <summary>What a tap on the view reaches: the view or its nearest clickable ancestor, or
-        /// the ListView row it is in (null: nothing takes the tap).</summary>
+        // What a tap reaches: the view or its nearest clickable ancestor, or its ListView row.
         static View TapTarget(View view)
         {
             for (var x = view; x != null; x = x.ParentGroup)
-            {
                 if (x.Clickable || x is CompoundButton || x.ParentGroup is ListView) return x;
-            }
             return null;
         }
 
@@ -341,26 +272,6 @@ namespace Android.Host
 
         static GoogleMap ShownMap() => Shown().OfType<MapSurface>().FirstOrDefault()?.Map;
 
-        static MapInfo DescribeMap(GoogleMap m) => new MapInfo
-        {
-            Markers = m.Markers.Select((k, i) => new MarkerInfo
-            {
-                Number = i + 1, Latitude = k.Position?.Latitude ?? 0, Longitude = k.Position?.Longitude ?? 0,
-                Tag = k.Tag?.ToString(), Icon = k.Icon?.ToString() ?? "default"
-            }).ToList(),
-            Routes = m.Polylines.Select(p => new RouteInfo
-            {
-                Points = p.Points.Select(q => (q.Latitude, q.Longitude)).ToList(),
-                Color = Android.Graphics.Color.FromInt(p.Color).ToString(),
-                Width = p.Width
-            }).ToList(),
-            CameraLatitude = m.CameraTarget.Latitude,
-            CameraLongitude = m.CameraTarget.Longitude,
-            CameraBounds = m.CameraBounds?.ToString(),
-            Traffic = m.TrafficEnabled,
-            InfoWindowMarker = m.InfoWindowMarker == null ? (int?)null : m.Markers.IndexOf(m.InfoWindowMarker) + 1,
-        };
-
         static string ImageName(object image) => image switch
         {
             null => null,
@@ -370,159 +281,41 @@ namespace Android.Host
             _ => image.ToString(),
         };
 
-        static ViewInfo Describe(View v) => new ViewInfo
-        {
-            View = v,
-            Type = v is MapSurface ? "Map" : v.GetType().Name,
-            Id = v.Id,
-            IdName = ResourceNames.IdName(v.Id),
-            Text = (v as TextView)?.Text,
-            Hint = (v as TextView)?.Hint,
-            Enabled = v.Enabled,
-            Checked = (v as CompoundButton)?.Checked,
-            Image = ImageName((v as ImageView)?.Image),
-            TextColor = (v as TextView)?.TextColor?.ToString(),
-            Background = v.Background?.ToString() ?? (v.BackgroundResource != 0 ? ResourceNames.Drawable(v.BackgroundResource) : null),
-            Url = (v as Android.Webkit.WebView)?.Url,
-            Map = v is MapSurface s ? DescribeMap(s.Map) : null,
-            Children = v is ViewGroup g ? g.ShownChildren().Select(Describe).ToList() : new List<ViewInfo>(),
-        };
+        static string Num(double v) => v.ToString("0.00000", CultureInfo.InvariantCulture);
 
-        static void Print(ViewInfo v, int depth, StringBuilder sb)
+        static void Print(View v, int depth, StringBuilder sb)
         {
-            sb.Append(' ', depth * 2).Append(v.Type);
-            if (v.IdName != null) sb.Append(" #").Append(v.IdName);
-            if (v.Checked != null) sb.Append(v.Checked.Value ? " [x]" : " [ ]");
-            if (v.Text != null && (v.Text.Length > 0 || v.View is EditText)) sb.Append(" \"").Append(v.Text.Replace("\n", "\\n")).Append('"');
-            if (v.Text == "" && !string.IsNullOrEmpty(v.Hint)) sb.Append(" (hint \"").Append(v.Hint).Append("\")");
+            sb.Append(' ', depth * 2).Append(v is MapSurface ? "Map" : v.GetType().Name);
+            if (ResourceNames.IdName(v.Id) is string id) sb.Append(" #").Append(id);
+            if (v is CompoundButton box) sb.Append(box.Checked ? " [x]" : " [ ]");
+            if (v is TextView t && (t.Text.Length > 0 || v is EditText)) sb.Append(" \"").Append(t.Text.Replace("\n", "\\n")).Append('"');
             if (!v.Enabled) sb.Append(" disabled");
-            if (v.TextColor != null) sb.Append(" color=").Append(v.TextColor);
-            if (v.Background != null) sb.Append(" bg=").Append(v.Background);
-            if (v.Image != null) sb.Append(" img=").Append(v.Image);
-            if (v.Url != null) sb.Append(" url=").Append(v.Url);
+            if ((v as TextView)?.TextColor is Android.Graphics.Color color) sb.Append(" color=").Append(color);
+            var background = v.Background?.ToString() ?? (v.BackgroundResource != 0 ? ResourceNames.Drawable(v.BackgroundResource) : null);
+            if (background != null) sb.Append(" bg=").Append(background);
+            if (ImageName((v as ImageView)?.Image) is string image) sb.Append(" img=").Append(image);
+            if (v is Android.Webkit.WebView web && web.Url != null) sb.Append(" url=").Append(web.Url);
             sb.Append('\n');
-            if (v.Map != null)
+            if (v is MapSurface surface)
             {
+                var m = surface.Map;
                 var pad = new string(' ', depth * 2 + 2);
-                var m = v.Map;
-                sb.Append(pad).Append("camera ").Append(m.CameraLatitude.ToString("0.00000", CultureInfo.InvariantCulture)).Append(',')
-                  .Append(m.CameraLongitude.ToString("0.00000", CultureInfo.InvariantCulture));
+                sb.Append(pad).Append("camera ").Append(m.CameraTarget);
                 if (m.CameraBounds != null) sb.Append(" bounds ").Append(m.CameraBounds);
-                sb.Append(" traffic ").Append(m.Traffic ? "on" : "off").Append('\n');
-                foreach (var k in m.Markers)
-                    sb.Append(pad).Append("marker ").Append(k.Number).Append(' ')
-                      .Append(k.Latitude.ToString("0.00000", CultureInfo.InvariantCulture)).Append(',').Append(k.Longitude.ToString("0.00000", CultureInfo.InvariantCulture))
-                      .Append(k.Tag != null ? " tag=" + k.Tag : "").Append(" icon=").Append(k.Icon)
-                      .Append(m.InfoWindowMarker == k.Number ? " (info window)" : "").Append('\n');
-                foreach (var r in m.Routes)
-                    sb.Append(pad).Append("route ").Append(r.Points.Count).Append(" points")
-                      .Append(r.Points.Count > 0 ? " from " + Fmt(r.Points[0]) + " to " + Fmt(r.Points[r.Points.Count - 1]) : "")
-                      .Append(" color=").Append(r.Color).Append('\n');
-            }
-            foreach (var c in v.Children) Print(c, depth + 1, sb);
-        }
-
-        static string Fmt((double Latitude, double Longitude) p)
-            => p.Latitude.ToString("0.00000", CultureInfo.InvariantCulture) + "," + p.Longitude.ToString("0.00000", CultureInfo.InvariantCulture);
-    }
-
-    /// <summary>Names and values from the app's Resource class (found through
-    /// [assembly: ResourceDesigner(..., IsApplication = true)]) and the layout files.</summary>
-    internal static class ResourceNames
-    {
-        static readonly object gate = new object();
-        static Assembly app;
-        static Dictionary<string, Dictionary<string, int>> byName;
-        static Dictionary<string, Dictionary<int, string>> byValue;
-        static int nextId = 0x7f300000;
-
-        internal static void Reset(Assembly assembly) { lock (gate) { app = assembly; byName = null; byValue = null; } }
-
-        public static Type AppResourceType()
-        {
-            var loaded = AppDomain.CurrentDomain.GetAssemblies().Where(a => !a.IsDynamic);
-            var candidates = (app != null ? new[] { app }.Concat(loaded) : loaded).ToList();
-            foreach (var a in candidates)
-            {
-                foreach (var attr in SafeAttributes(a))
-                    if (attr.IsApplication && a.GetType(attr.FullName) is Type t) return t;
-            }
-            bool IsAppDesigner(Type t) => t.Name == "Resource" && t.GetMethod("UpdateIdValues", BindingFlags.Public | BindingFlags.Static) != null
-                                          && t.GetNestedType("Id")?.GetFields().Any(f => f.IsLiteral) == true;
-            foreach (var a in app != null ? new[] { app } : candidates.ToArray())
-            {
-                Type[] types;
-                try { types = a.GetTypes(); } catch (ReflectionTypeLoadException e) { types = e.Types.Where(t => t != null).ToArray(); }
-                if (types.FirstOrDefault(IsAppDesigner) is Type found) return found;
-            }
-            return null;
-        }
-
-        static IEnumerable<Android.Runtime.ResourceDesignerAttribute> SafeAttributes(Assembly a)
-        {
-            try { return a.GetCustomAttributes<Android.Runtime.ResourceDesignerAttribute>().ToList(); }
-            catch { return Enumerable.Empty<Android.Runtime.ResourceDesignerAttribute>(); }
-        }
-
-        static void Load()
-        {
-            if (byName != null) return;
-            byName = new Dictionary<string, Dictionary<string, int>>();
-            byValue = new Dictionary<string, Dictionary<int, string>>();
-            var type = AppResourceType();
-            foreach (var kind in new[] { "Id", "Layout", "Drawable", "Mipmap" })
-            {
-                var names = byName[kind] = new Dictionary<string, int>();
-                var values = byValue[kind] = new Dictionary<int, string>();
-                var nested = type?.GetNestedType(kind);
-                if (nested == null) continue;
-                foreach (var f in nested.GetFields(BindingFlags.Public | BindingFlags.Static).Where(f => f.FieldType == typeof(int)))
+                sb.Append(" traffic ").Append(m.TrafficEnabled ? "on" : "off").Append('\n');
+                for (int i = 0; i < m.Markers.Count; i++)
                 {
-                    int v = f.IsLiteral ? (int)f.GetRawConstantValue() : (int)f.GetValue(null);
-                    names[f.Name] = v;
-                    if (!values.ContainsKey(v)) values[v] = f.Name;
+                    var k = m.Markers[i];
+                    sb.Append(pad).Append("marker ").Append(i + 1).Append(' ').Append(k.Position)
+                      .Append(k.Tag != null ? " tag=" + k.Tag : "").Append(" icon=").Append(k.Icon?.ToString() ?? "default")
+                      .Append(m.InfoWindowMarker == k ? " (info window)" : "").Append('\n');
                 }
+                foreach (var r in m.Polylines)
+                    sb.Append(pad).Append("route ").Append(r.Points.Count).Append(" points")
+                      .Append(r.Points.Count > 0 ? " from " + r.Points[0] + " to " + r.Points[r.Points.Count - 1] : "")
+                      .Append(" color=").Append(Android.Graphics.Color.FromInt(r.Color)).Append('\n');
             }
-        }
-
-        static string Name(string kind, int value) { lock (gate) { Load(); return byValue[kind].TryGetValue(value, out var n) ? n : null; } }
-        static int? Value(string kind, string name) { lock (gate) { Load(); return byName[kind].TryGetValue(name, out var v) ? v : (int?)null; } }
-
-        public static string Layout(int value) => Name("Layout", value);
-        public static string Drawable(int value) => Name("Drawable", value) ?? Name("Mipmap", value);
-        public static string IdName(int value) => value == 0 ? null : Name("Id", value);
-        public static int? LayoutValue(string name) => Value("Layout", name);
-        public static int? DrawableValue(string name) => Value("Drawable", name) ?? Value("Mipmap", name);
-
-        /// <summary>An id by name; with create, a name the app's Resource.Id lacks gets a new id.</summary>
-        public static int? IdValue(string name, bool create = false)
-        {
-            lock (gate)
-            {
-                Load();
-                if (byName["Id"].TryGetValue(name, out var v)) return v;
-                if (!create) return null;
-                v = nextId++;
-                byName["Id"][name] = v;
-                byValue["Id"][v] = name;
-                return v;
-            }
-        }
-
-        public static string LayoutFile(string name)
-        {
-            foreach (var dir in AndroidHost.SearchDirectories())
-            {
-                var folder = Path.Combine(dir, "Resources", "layout");
-                if (!Directory.Exists(folder)) continue;
-                var exact = Path.Combine(folder, name + ".axml");
-                if (File.Exists(exact)) return exact;
-                var match = Directory.GetFiles(folder).FirstOrDefault(f =>
-                    string.Equals(Path.GetFileNameWithoutExtension(f), name, StringComparison.OrdinalIgnoreCase) &&
-                    (f.EndsWith(".axml", StringComparison.OrdinalIgnoreCase) || f.EndsWith(".xml", StringComparison.OrdinalIgnoreCase)));
-                if (match != null) return match;
-            }
-            return null;
+            if (v is ViewGroup g) foreach (var c in g.ShownChildren()) Print(c, depth + 1, sb);
         }
     }
 }

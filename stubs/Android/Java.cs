@@ -4,8 +4,8 @@ using System;
 
 namespace Java.Lang
 {
-    /// <summary>Base of every "Java" object. Boxes int/long/bool/float/double/string values the
-    /// way Xamarin wraps them (Java.Lang.Integer, ...), and converts back explicitly.</summary>
+    // Base of every "Java" object. Boxes int/bool/string values the way Xamarin wraps them
+    // (Java.Lang.Integer, ...) and converts back explicitly.
     public class Object : IConvertible
     {
         internal object Value;
@@ -14,18 +14,13 @@ namespace Java.Lang
         internal Object(object value) { Value = value; }
 
         public static implicit operator Object(int value) => new Object(value);
-        public static implicit operator Object(long value) => new Object(value);
         public static implicit operator Object(bool value) => new Object(value);
-        public static implicit operator Object(float value) => new Object(value);
-        public static implicit operator Object(double value) => new Object(value);
         public static implicit operator Object(string value) => value == null ? null : new Object(value);
 
         // Back through Convert, as Xamarin does: a null object gives 0 / false / null.
         public static explicit operator int(Object o) => Convert.ToInt32(o);
-        public static explicit operator long(Object o) => Convert.ToInt64(o);
         public static explicit operator bool(Object o) => Convert.ToBoolean(o);
         public static explicit operator float(Object o) => Convert.ToSingle(o);
-        public static explicit operator double(Object o) => Convert.ToDouble(o);
         public static explicit operator string(Object o) => o?.ToString();
 
         object Unboxed() => Value ?? throw new InvalidCastException(GetType().FullName + " holds no value");
@@ -57,10 +52,10 @@ namespace Java.Lang
 
 namespace Java.Util
 {
-    /// <summary>The device locale; Default comes from the host's locale setting.</summary>
+    // The device locale; Default comes from the host's locale setting.
     public class Locale : Java.Lang.Object
     {
-        public Locale(string language, string country) { Language = language ?? ""; Country = country ?? ""; }
+        internal Locale(string language, string country) { Language = language ?? ""; Country = country ?? ""; }
         public string Language { get; }
         public string Country { get; }
         public static Locale Default { get; internal set; } = new Locale("en", "GB");
@@ -75,7 +70,7 @@ namespace Java.Util
 
 namespace Java.Interop
 {
-    /// <summary>Names a method as a Java method; ObjectAnimator finds "set&lt;Property&gt;" through it.</summary>
+    // Names a method as a Java method; ObjectAnimator finds "set<Property>" through it.
     [AttributeUsage(AttributeTargets.Method | AttributeTargets.Constructor)]
     public sealed class ExportAttribute : Attribute
     {

@@ -26,7 +26,7 @@ namespace Android.Locations
     public class Location : Java.Lang.Object
     {
         public Location(string provider) { Provider = provider; }
-        public string Provider { get; }
+        internal string Provider { get; }
         public double Latitude { get; set; }
         public double Longitude { get; set; }
     }
@@ -92,7 +92,7 @@ namespace Android.Gms.Location
     {
         internal static readonly List<LocationCallback> Callbacks = new List<LocationCallback>();
 
-        /// <summary>Registers the callback (on the main looper); a fix already known is delivered soon after.</summary>
+        // Registers the callback (on the main looper); a fix already known is delivered soon after.
         public Task RequestLocationUpdatesAsync(LocationRequest request, LocationCallback callback, Java.Lang.Object looper)
         {
             if (!Permissions.IsGranted(Manifest.Permission.AccessFineLocation)) throw new UnauthorizedAccessException("SecurityException: Client must have ACCESS_FINE_LOCATION permission");
@@ -114,7 +114,7 @@ namespace Android.Host
 {
     using Android.Gms.Location;
 
-    /// <summary>Hands a device fix to every location listener and fused callback (when permitted).</summary>
+    // Hands a device fix to every location listener and fused callback (when permitted).
     internal static class Locations
     {
         internal static Location Last;
@@ -143,7 +143,7 @@ namespace Android.Host
         }
     }
 
-    /// <summary>Runtime permissions: all start denied; granted ones are kept in &lt;data&gt;/permissions.txt.</summary>
+    // Runtime permissions: all start denied; granted ones are kept in <data>/permissions.txt.
     internal static class Permissions
     {
         static string FilePath => Path.Combine(AndroidHost.DataDir, "permissions.txt");

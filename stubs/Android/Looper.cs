@@ -52,7 +52,7 @@ namespace Android.Host
             }
         }
 
-        /// <summary>Runs inline on the looper thread (as Activity.RunOnUiThread does), else queues.</summary>
+        // Runs inline on the looper thread (as Activity.RunOnUiThread does), else queues.
         public void RunOnUiThread(Action action)
         {
             if (IsLooperThread) action(); else Post(action, 0);
@@ -64,11 +64,11 @@ namespace Android.Host
         public override void OperationStarted() => BeginOperation();
         public override void OperationCompleted() => EndOperation();
 
-        /// <summary>Counts work in flight outside the queue (downloads, animations, async void).</summary>
+        // Counts work in flight outside the queue (downloads, animations, async void).
         public void BeginOperation() { lock (gate) { pendingOps++; lastActivity = Now; } }
         public void EndOperation() { lock (gate) { pendingOps--; lastActivity = Now; Monitor.PulseAll(gate); } }
 
-        /// <summary>Runs the action on the looper and waits; exceptions are rethrown to the caller.</summary>
+        // Runs the action on the looper and waits; exceptions are rethrown to the caller.
         public T Invoke<T>(Func<T> func)
         {
             if (IsLooperThread) return func();
@@ -85,8 +85,8 @@ namespace Android.Host
 
         public void Invoke(Action action) => Invoke<object>(() => { action(); return null; });
 
-        /// <summary>True once nothing is due, nothing runs, no download, animation or HTTP request is
-        /// in flight, and that has held for settleMillis. Delayed messages not yet due don't count.</summary>
+        // True once nothing is due, nothing runs, no download, animation or HTTP request is
+        // in flight, and that has held for settleMillis. Delayed messages not yet due don't count.
         public bool WaitIdle(int timeoutMillis, int settleMillis = 150)
         {
             var end = Now + timeoutMillis;
@@ -139,8 +139,8 @@ namespace Android.Host
         }
     }
 
-    /// <summary>Counts HttpClient/WebClient requests in flight (from the runtime's HTTP diagnostic
-    /// events) so that "idle" waits for answers from the servers.</summary>
+    // Counts HttpClient/WebClient requests in flight (from the runtime's HTTP diagnostic
+    // events) so that "idle" waits for answers from the servers.
     internal sealed class HttpTracker : IObserver<DiagnosticListener>, IObserver<KeyValuePair<string, object>>
     {
         static int installed, pending;

@@ -30,7 +30,7 @@ namespace Com.Bumptech.Glide
         public RequestBuilder Load(int resourceId) => new RequestBuilder(resourceId);
     }
 
-    /// <summary>Into sets the drawable on the view in a later message, as Glide loads asynchronously.</summary>
+    // Into sets the drawable on the view in a later message, as Glide loads asynchronously.
     public class RequestBuilder : Java.Lang.Object
     {
         readonly int resourceId;

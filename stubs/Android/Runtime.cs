@@ -1,6 +1,9 @@
 // Stand-in for Android: Xamarin.Android runtime pieces (Android.Runtime) and small core Android
-// namespaces (Android, Android.OS, Android.Net, Android.Util, Android.Text).
+// namespaces (Android, Android.OS, Android.Net, Android.Util, Android.Text), and the lookup of the
+// app's Resource ids, layouts and drawables.
 using System;
+using System.Collections.Generic;
+using System.IO;
 using System.Linq;
 using System.Reflection;
 using Android.Host;
@@ -10,7 +13,7 @@ namespace Android.Runtime
     [AttributeUsage(AttributeTargets.Parameter | AttributeTargets.ReturnValue | AttributeTargets.Field | AttributeTargets.Property)]
     public sealed class GeneratedEnumAttribute : Attribute { }
 
-    /// <summary>Marks the assembly holding the app's Resource designer class.</summary>
+    // Marks the assembly holding the app's Resource designer class.
     [AttributeUsage(AttributeTargets.Assembly, AllowMultiple = true)]
     public sealed class ResourceDesignerAttribute : Attribute
     {
@@ -19,8 +22,8 @@ namespace Android.Runtime
         public bool IsApplication { get; set; }
     }
 
-    /// <summary>Runs the app's Resource.UpdateIdValues() once, which copies the app's resource ids
-    /// into the libraries' Resource classes.</summary>
+    // Runs the app's Resource.UpdateIdValues() once, which copies the app's resource ids
+    // into the libraries' Resource classes.
     public static class ResourceIdManager
     {
         static bool done;
@@ -96,15 +99,14 @@ namespace Android.OS
     {
         public static class VERSION
         {
-            /// <summary>The stand-in reports Android 9 (API 28).</summary>
+            // The stand-in reports Android 9 (API 28).
             public static BuildVersionCodes SdkInt => (BuildVersionCodes)28;
         }
     }
 
-    /// <summary>Posts work to the main looper; nothing runs inline.</summary>
+    // Posts work to the main looper; nothing runs inline.
     public class Handler : Java.Lang.Object
     {
-        public bool Post(Action action) { MainLooper.Instance.Post(action, 0); return true; }
         public bool PostDelayed(Action action, long delayMillis) { MainLooper.Instance.Post(action, delayMillis); return true; }
     }
 }
@@ -122,4 +124,107 @@ namespace Android.Text.Method
 {
     // The code imports this namespace without using a type from it.
     internal static class NamespaceMarker { }
+}
+
+namespace Android.Host
+{
+    // Names and values from the app's Resource class (found through
+    // [assembly: ResourceDesigner(..., IsApplication = true)]) and the layout files.
+    internal static class ResourceNames
+    {
+        static readonly object gate = new object();
+        static Assembly app;
+        static Dictionary<string, Dictionary<string, int>> byName;
+        static Dictionary<string, Dictionary<int, string>> byValue;
+        static int nextId = 0x7f300000;
+
+        internal static void Reset(Assembly assembly) { lock (gate) { app = assembly; byName = null; byValue = null; } }
+
+        public static Type AppResourceType()
+        {
+            var loaded = AppDomain.CurrentDomain.GetAssemblies().Where(a => !a.IsDynamic);
+            var candidates = (app != null ? new[] { app }.Concat(loaded) : loaded).ToList();
+            foreach (var a in candidates)
+            {
+                foreach (var attr in SafeAttributes(a))
+                    if (attr.IsApplication && a.GetType(attr.FullName) is Type t) return t;
+            }
+            bool IsAppDesigner(Type t) => t.Name == "Resource" && t.GetMethod("UpdateIdValues", BindingFlags.Public | BindingFlags.Static) != null
+                                          && t.GetNestedType("Id")?.GetFields().Any(f => f.IsLiteral) == true;
+            foreach (var a in app != null ? new[] { app } : candidates.ToArray())
+            {
+                Type[] types;
+                try { types = a.GetTypes(); } catch (ReflectionTypeLoadException e) { types = e.Types.Where(t => t != null).ToArray(); }
+                if (types.FirstOrDefault(IsAppDesigner) is Type found) return found;
+            }
+            return null;
+        }
+
+        static IEnumerable<Android.Runtime.ResourceDesignerAttribute> SafeAttributes(Assembly a)
+        {
+            try { return a.GetCustomAttributes<Android.Runtime.ResourceDesignerAttribute>().ToList(); }
+            catch { return Enumerable.Empty<Android.Runtime.ResourceDesignerAttribute>(); }
+        }
+
+        static void Load()
+        {
+            if (byName != null) return;
+            byName = new Dictionary<string, Dictionary<string, int>>();
+            byValue = new Dictionary<string, Dictionary<int, string>>();
+            var type = AppResourceType();
+            foreach (var kind in new[] { "Id", "Layout", "Drawable", "Mipmap" })
+            {
+                var names = byName[kind] = new Dictionary<string, int>();
+                var values = byValue[kind] = new Dictionary<int, string>();
+                var nested = type?.GetNestedType(kind);
+                if (nested == null) continue;
+                foreach (var f in nested.GetFields(BindingFlags.Public | BindingFlags.Static).Where(f => f.FieldType == typeof(int)))
+                {
+                    int v = f.IsLiteral ? (int)f.GetRawConstantValue() : (int)f.GetValue(null);
+                    names[f.Name] = v;
+                    if (!values.ContainsKey(v)) values[v] = f.Name;
+                }
+            }
+        }
+
+        static string Name(string kind, int value) { lock (gate) { Load(); return byValue[kind].TryGetValue(value, out var n) ? n : null; } }
+        static int? Value(string kind, string name) { lock (gate) { Load(); return byName[kind].TryGetValue(name, out var v) ? v : (int?)null; } }
+
+        public static string Layout(int value) => Name("Layout", value);
+        public static string Drawable(int value) => Name("Drawable", value) ?? Name("Mipmap", value);
+        public static string IdName(int value) => value == 0 ? null : Name("Id", value);
+        public static int? LayoutValue(string name) => Value("Layout", name);
+        public static int? DrawableValue(string name) => Value("Drawable", name) ?? Value("Mipmap", name);
+
+        // An id by name; with create, a name the app's Resource.Id lacks gets a new id.
+        public static int? IdValue(string name, bool create = false)
+        {
+            lock (gate)
+            {
+                Load();
+                if (byName["Id"].TryGetValue(name, out var v)) return v;
+                if (!create) return null;
+                v = nextId++;
+                byName["Id"][name] = v;
+                byValue["Id"][v] = name;
+                return v;
+            }
+        }
+
+        public static string LayoutFile(string name)
+        {
+            foreach (var dir in AndroidHost.SearchDirectories())
+            {
+                var folder = Path.Combine(dir, "Resources", "layout");
+                if (!Directory.Exists(folder)) continue;
+                var exact = Path.Combine(folder, name + ".axml");
+                if (File.Exists(exact)) return exact;
+                var match = Directory.GetFiles(folder).FirstOrDefault(f =>
+                    string.Equals(Path.GetFileNameWithoutExtension(f), name, StringComparison.OrdinalIgnoreCase) &&
+                    (f.EndsWith(".axml", StringComparison.OrdinalIgnoreCase) || f.EndsWith(".xml", StringComparison.OrdinalIgnoreCase)));
+                if (match != null) return match;
+            }
+            return null;
+        }
+    }
 }

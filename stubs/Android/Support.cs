@@ -19,15 +19,13 @@ namespace Android.Support.V4.App
     {
         FragmentManager fragments;
         public FragmentManager SupportFragmentManager => fragments ??= new FragmentManager(this, null);
-        internal override FragmentManager HostFragments() => SupportFragmentManager;
         internal override void DispatchFragments(int state) => fragments?.MoveAll(state);
     }
 
-    /// <summary>Fragment states: 0 none, 1 created, 2 view created, 3 started, 4 resumed.</summary>
+    // Fragment states: 0 none, 1 created, 2 view created, 3 started, 4 resumed.
     public class Fragment : Java.Lang.Object
     {
         internal int State, FragmentId;
-        internal bool FromLayout;
         internal FragmentManager Manager;
         internal View CreatedView;
         FragmentManager children;
@@ -46,8 +44,6 @@ namespace Android.Support.V4.App
         public virtual void OnResume() { }
         public virtual void OnDestroy() { }
 
-        internal LayoutInflater Inflater() => new LayoutInflater(Activity, ChildFragmentManager);
-
         internal void MoveToState(int target)
         {
             while (State < target)
@@ -56,14 +52,9 @@ namespace Android.Support.V4.App
                 {
                     case 0: OnCreate(null); State = 1; break;
                     case 1:
-                        if (!FromLayout)
-                        {
-                            ViewGroup container = null;
-                            if (FragmentId != 0)
-                                container = Manager.FindContainer(FragmentId) ?? throw new InvalidOperationException("No view found for id 0x" + FragmentId.ToString("x") + " for fragment " + GetType().Name);
-                            CreatedView = OnCreateView(Inflater(), container, null);
-                            if (CreatedView != null && container != null) container.AddView(CreatedView);
-                        }
+                        var container = Manager.FindContainer(FragmentId) ?? throw new InvalidOperationException("No view found for id 0x" + FragmentId.ToString("x") + " for fragment " + GetType().Name);
+                        CreatedView = OnCreateView(LayoutInflater.From(Activity), container, null);
+                        if (CreatedView != null) container.AddView(CreatedView);
                         State = 2; children?.MoveAll(2); break;
                     case 2: OnStart(); State = 3; children?.MoveAll(3); break;
                     case 3: OnResume(); State = 4; children?.MoveAll(4); break;
@@ -77,7 +68,7 @@ namespace Android.Support.V4.App
                     case 3: children?.MoveAll(2); State = 2; break;
                     case 2:
                         children?.MoveAll(1);
-                        if (!FromLayout) CreatedView?.ParentGroup?.RemoveView(CreatedView);
+                        CreatedView?.ParentGroup?.RemoveView(CreatedView);
                         CreatedView = null; State = 1; break;
                     case 1: children?.MoveAll(0); children = null; OnDestroy(); State = 0; break;
                 }
@@ -116,7 +107,6 @@ namespace Android.Support.V4.App
             if (Added.Contains(f)) throw new InvalidOperationException("Fragment already added: " + f.GetType().Name);
             f.Manager = this;
             f.FragmentId = containerId;
-            f.FromLayout = false;
             Added.Add(f);
             f.MoveToState(hostState);
         }
@@ -128,38 +118,9 @@ namespace Android.Support.V4.App
             Added.Remove(f);
             f.Manager = null;
         }
-
-        /// <summary>A &lt;fragment&gt; element of a layout: made, created and given its view at once.</summary>
-        internal View AddFromLayout(string className, int id, ViewGroup parent)
-        {
-            var f = Added.FirstOrDefault(x => x.FromLayout && x.FragmentId == id && id != 0);
-            if (f == null)
-            {
-                f = (Fragment)Activator.CreateInstance(FragmentType(className));
-                f.Manager = this;
-                f.FragmentId = id;
-                f.FromLayout = true;
-                Added.Add(f);
-            }
-            if (f.State < 1) { f.OnCreate(null); f.State = 1; }
-            f.CreatedView = f.OnCreateView(f.Inflater(), parent, null) ?? throw new InvalidOperationException("Fragment " + className + " did not create a view.");
-            if (id != 0) f.CreatedView.Id = id;
-            f.State = Math.Max(f.State, 2);
-            return f.CreatedView;
-        }
-
-        static Type FragmentType(string className)
-        {
-            if (className == "com.google.android.gms.maps.SupportMapFragment") return typeof(Android.Gms.Maps.SupportMapFragment);
-            var types = AppDomain.CurrentDomain.GetAssemblies().SelectMany(a => { try { return a.GetTypes(); } catch { return new Type[0]; } })
-                .Where(t => typeof(Fragment).IsAssignableFrom(t) && !t.IsAbstract).ToList();
-            return types.FirstOrDefault(t => string.Equals(t.FullName, className, StringComparison.OrdinalIgnoreCase))
-                   ?? types.FirstOrDefault(t => t.Name == className.Split('.').Last())
-                   ?? throw new InvalidOperationException("Unknown fragment class " + className);
-        }
     }
 
-    /// <summary>Collects operations; Commit queues them on the main looper.</summary>
+    // Collects operations; Commit queues them on the main looper.
     public class FragmentTransaction : Java.Lang.Object
     {
         readonly FragmentManager manager;
@@ -203,9 +164,8 @@ namespace Android.Support.V4.Content
 {
     public static class PermissionChecker
     {
-        public const int PermissionGranted = 0, PermissionDenied = -1;
-        public static int CheckSelfPermission(Context context, string permission)
-            => Permissions.IsGranted(permission) ? PermissionGranted : PermissionDenied;
+        // 0 granted, -1 denied.
+        public static int CheckSelfPermission(Context context, string permission) => Permissions.IsGranted(permission) ? 0 : -1;
     }
 }
 
@@ -221,7 +181,7 @@ namespace Android.Support.V4.View
         public virtual void DestroyItem(View container, int position, Java.Lang.Object obj) => throw new NotSupportedException("Required method destroyItem was not overridden");
     }
 
-    /// <summary>Keeps the current page and its neighbours instantiated, as ViewPager does.</summary>
+    // Keeps the current page and its neighbours instantiated, as ViewPager does.
     public class ViewPager : ViewGroup
     {
         PagerAdapter adapter;

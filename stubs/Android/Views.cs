@@ -11,7 +11,6 @@ using System.Xml.Linq;
 using Android.Content;
 using Android.Graphics;
 using Android.Host;
-using Android.Support.V4.App;
 using Android.Widget;
 
 namespace Android.Views
@@ -79,7 +78,7 @@ namespace Android.Views
 
         public static View Inflate(Context context, int resource, ViewGroup root) => LayoutInflater.From(context).Inflate(resource, root);
 
-        /// <summary>Click listener and Click handlers, as a tap does.</summary>
+        // Click listener and Click handlers, as a tap does.
         internal virtual bool PerformClick()
         {
             bool handled = ClickListener != null || click != null;
@@ -88,7 +87,7 @@ namespace Android.Views
             return handled;
         }
 
-        /// <summary>True when the view hangs in a live activity's content tree.</summary>
+        // True when the view hangs in a live activity's content tree.
         internal bool IsAttached
         {
             get
@@ -136,7 +135,7 @@ namespace Android.Views
 
         internal override int NaturalHeight() => Children.Sum(c => c.Height);
 
-        /// <summary>The children a user sees (ViewPager shows its current page only).</summary>
+        // The children a user sees (ViewPager shows its current page only).
         internal virtual IEnumerable<View> ShownChildren() => Children.Where(c => c.Visibility == ViewStates.Visible);
 
         public class LayoutParams : Java.Lang.Object
@@ -162,121 +161,47 @@ namespace Android.Views
         };
 
         readonly Context context;
-        readonly FragmentManager fragments;
+        internal LayoutInflater(Context context) { this.context = context; }
 
-        internal LayoutInflater(Context context, FragmentManager fragments) { this.context = context; this.fragments = fragments; }
-
-        public static LayoutInflater From(Context context) => new LayoutInflater(context, (context as Android.App.Activity)?.HostFragments());
+        public static LayoutInflater From(Context context) => new LayoutInflater(context);
 
         public View Inflate(int resource, ViewGroup root) => Inflate(resource, root, root != null);
 
         public View Inflate(int resource, ViewGroup root, bool attachToRoot)
         {
-            var element = LoadLayout(resource);
-            if (element.Name.LocalName == "merge")
-            {
-                if (root == null || !attachToRoot) throw new InvalidOperationException("<merge /> can be used only with a valid ViewGroup root and attachToRoot=true");
-                foreach (var child in element.Elements()) AddBuilt(root, child);
-                return root;
-            }
-            var view = Build(element, root);
+            var name = ResourceNames.Layout(resource) ?? throw new Exception("Resources$NotFoundException: Resource ID #0x" + resource.ToString("x"));
+            var file = ResourceNames.LayoutFile(name) ?? throw new FileNotFoundException("Layout file not found: Resources/layout/" + name + ".axml");
+            var view = Build(XDocument.Load(file).Root, root);
             if (root != null && attachToRoot) { root.AddView(view); return root; }
             return view;
         }
 
-        static XElement LoadLayout(int resource)
-        {
-            var name = ResourceNames.Layout(resource) ?? throw new Exception("Resources$NotFoundException: Resource ID #0x" + resource.ToString("x"));
-            var file = ResourceNames.LayoutFile(name) ?? throw new FileNotFoundException("Layout file not found: Resources/layout/" + name + ".axml");
-            return XDocument.Load(file).Root;
-        }
-
-        void AddBuilt(ViewGroup parent, XElement element)
-        {
-            var child = Build(element, parent);
-            if (child != null && child.ParentGroup == null) parent.AddView(child);
-        }
-
         static string Attr(XElement e, string name) => (string)e.Attribute(XName.Get(name, AndroidNs));
 
-        View Build(XElement e, ViewGroup paramsParent)
+        // Element names to view classes (others: FrameLayout with children, else View), then the
+        // attributes id, text, visibility, layout sizes and weight, src and checked.
+        View Build(XElement e, ViewGroup parent)
         {
-            var tag = e.Name.LocalName;
-            View view;
-            if (tag == "include")
-            {
-                var layout = ((string)e.Attribute("layout") ?? "").Split('/').Last();
-                view = Build(LoadLayout(ResourceNames.LayoutValue(layout) ?? 0), paramsParent);
-                if (Attr(e, "id") is string includeId) view.Id = IdOf(includeId);
-                if (Attr(e, "visibility") is string vis) view.Visibility = vis == "gone" ? ViewStates.Gone : vis == "invisible" ? ViewStates.Invisible : ViewStates.Visible;
-                return view;
-            }
-            else if (tag == "fragment")
-            {
-                view = InflateFragment(e, paramsParent);
-            }
-            else
-            {
-                if (!ViewTypes.TryGetValue(tag, out var type)) type = e.HasElements ? typeof(FrameLayout) : typeof(View);
-                view = (View)Activator.CreateInstance(type, context);
-                if (view is ViewGroup group)
-                    foreach (var child in e.Elements()) AddBuilt(group, child);
-            }
-            Apply(e, view, paramsParent);
-            return view;
-        }
-
-        View InflateFragment(XElement e, ViewGroup parent)
-        {
-            var className = (string)e.Attribute("class") ?? Attr(e, "name");
-            if (fragments == null) throw new InvalidOperationException("<fragment> needs a FragmentActivity: " + className);
-            var id = IdOf(Attr(e, "id"));
-            return fragments.AddFromLayout(className, id, parent);
-        }
-
-        static int IdOf(string value) => string.IsNullOrEmpty(value) ? 0 : ResourceNames.IdValue(value.Split('/').Last(), true).Value;
-
-        static void Apply(XElement e, View view, ViewGroup paramsParent)
-        {
-            var id = Attr(e, "id");
-            if (id != null) view.Id = IdOf(id);
+            if (!ViewTypes.TryGetValue(e.Name.LocalName, out var type)) type = e.HasElements ? typeof(FrameLayout) : typeof(View);
+            var view = (View)Activator.CreateInstance(type, context);
+            if (Attr(e, "id") is string id) view.Id = ResourceNames.IdValue(id.Split('/').Last(), true).Value;
             var lp = new ViewGroup.LayoutParams(Size(Attr(e, "layout_width")), Size(Attr(e, "layout_height")));
-            if (paramsParent != null) lp = paramsParent.GenerateLayoutParams(lp);
+            if (parent != null) lp = parent.GenerateLayoutParams(lp);
             if (lp is LinearLayout.LayoutParams llp && float.TryParse(Attr(e, "layout_weight"), NumberStyles.Float, CultureInfo.InvariantCulture, out var w)) llp.Weight = w;
             view.LayoutParameters = lp;
-            switch (Attr(e, "visibility"))
-            {
-                case "invisible": view.Visibility = ViewStates.Invisible; break;
-                case "gone": view.Visibility = ViewStates.Gone; break;
-                case "visible": view.Visibility = ViewStates.Visible; break;
-            }
-            if (Attr(e, "enabled") == "false") view.Enabled = false;
-            if (Attr(e, "clickable") == "true") view.Clickable = true;
-            if (float.TryParse(Attr(e, "alpha"), NumberStyles.Float, CultureInfo.InvariantCulture, out var alpha)) view.Alpha = alpha;
-            var background = Attr(e, "background");
-            if (background != null)
-            {
-                if (background.StartsWith("#")) view.SetBackgroundColor(Color.Parse(background));
-                else if (ResourceNames.DrawableValue(background.Split('/').Last()) is int bg) view.SetBackgroundResource(bg);
-            }
-            if (view is TextView text)
-            {
-                if (Attr(e, "text") is string t) text.Text = t;
-                text.Hint = Attr(e, "hint");
-                if (Attr(e, "textColor") is string tc && tc.StartsWith("#")) text.SetTextColor(Color.Parse(tc));
-            }
+            var visibility = Attr(e, "visibility");
+            view.Visibility = visibility == "gone" ? ViewStates.Gone : visibility == "invisible" ? ViewStates.Invisible : ViewStates.Visible;
+            if (view is TextView text && Attr(e, "text") is string t) text.Text = t;
             if (view is CompoundButton box && Attr(e, "checked") == "true") box.Checked = true;
             if (view is ImageView image && Attr(e, "src") is string src && ResourceNames.DrawableValue(src.Split('/').Last()) is int srcId)
                 image.SetImageResource(srcId);
+            if (view is ViewGroup group)
+                foreach (var child in e.Elements()) group.AddView(Build(child, group));
+            return view;
         }
 
-        static int Size(string value)
-        {
-            if (value == null || value == "wrap_content") return -2;
-            if (value == "match_parent" || value == "fill_parent") return -1;
-            var digits = new string(value.TakeWhile(c => char.IsDigit(c) || c == '.').ToArray());
-            return float.TryParse(digits, NumberStyles.Float, CultureInfo.InvariantCulture, out var f) ? (int)f : -2;
-        }
+        static int Size(string value) => value == "match_parent" || value == "fill_parent" ? -1
+            : int.TryParse(new string((value ?? "").TakeWhile(char.IsDigit).ToArray()), out var n) ? n : -2;
     }
 }
 
@@ -298,8 +223,8 @@ namespace Android.Views.Animations
 
 namespace Android.Animation
 {
-    /// <summary>Runs from the first to the last value over the duration in real time; every frame
-    /// and AnimationEnd is a message on the main looper.</summary>
+    // Runs from the first to the last value over the duration in real time; every frame
+    // and AnimationEnd is a message on the main looper.
     public class ValueAnimator : Java.Lang.Object
     {
         const int FrameMillis = 40;
@@ -360,8 +285,8 @@ namespace Android.Animation
         }
     }
 
-    /// <summary>Sets the named property on its target each frame: through a method exported as
-    /// "set&lt;Name&gt;", else a property or Set&lt;Name&gt; method of that name.</summary>
+    // Sets the named property on its target each frame: through a method exported as
+    // "set<Name>", else a property or Set<Name> method of that name.
     public class ObjectAnimator : ValueAnimator
     {
         Action<object> setter;

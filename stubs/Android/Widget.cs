@@ -16,7 +16,6 @@ namespace Android.Widget
     {
         string text = "";
         internal Color? TextColor;
-        internal string Hint;
         public TextView(Context context) : base(context) { }
 
         public string Text
@@ -39,7 +38,7 @@ namespace Android.Widget
         IOnCheckedChangeListener listener;
         public CompoundButton(Context context) : base(context) { }
 
-        /// <summary>A change tells the listener (not again while it is being told, as on Android).</summary>
+        // A change tells the listener (not again while it is being told, as on Android).
         public bool Checked
         {
             get => isChecked;
@@ -64,7 +63,7 @@ namespace Android.Widget
 
     public class ImageView : View
     {
-        /// <summary>What the view shows: a drawable id (int), a Drawable, a Bitmap or a text.</summary>
+        // What the view shows: a drawable id (int), a Drawable, a Bitmap or a text.
         internal object Image;
         public ImageView(Context context) : base(context) { }
         public void SetImageResource(int resId) { Image = resId; }
@@ -112,7 +111,7 @@ namespace Android.Widget
         public interface IOnItemClickListener { void OnItemClick(AdapterView parent, View view, int position, long id); }
     }
 
-    /// <summary>Shows one row per adapter item; rows are (re)built in a layout pass queued on the looper.</summary>
+    // Shows one row per adapter item; rows are (re)built in a layout pass queued on the looper.
     public class ListView : AdapterView
     {
         IListAdapter adapter;
@@ -151,7 +150,7 @@ namespace Android.Widget
             }
         }
 
-        /// <summary>Host side: a tap on a row.</summary>
+        // Host side: a tap on a row.
         internal bool PerformItemClick(View row)
         {
             int position = Children.IndexOf(row);

@@ -294,6 +294,7 @@ namespace Android.Host
             var background = v.Background?.ToString() ?? (v.BackgroundResource != 0 ? ResourceNames.Drawable(v.BackgroundResource) : null);
             if (background != null) sb.Append(" bg=").Append(background);
             if (ImageName((v as ImageView)?.Image) is string image) sb.Append(" img=").Append(image);
+            if (v.ScrollY != 0) sb.Append(" scrollY=").Append(v.ScrollY);
             if (v is Android.Webkit.WebView web && web.Url != null) sb.Append(" url=").Append(web.Url);
             sb.Append('\n');
             if (v is MapSurface surface)

@@ -1,0 +1,68 @@
+using System;
+using System.IO;
+using System.Threading.Tasks;
+using Android.Host;
+using Android.Support.V4.App;
+using Android.Widget;
+using draviTo.Shared.Android;
+using draviTo.Stubs.Servers;
+using Xunit;
+
+namespace draviTo.Tests
+{
+    /// <summary>
+    /// The shared library's calls that no screen of this app makes, run on the app booted in this
+    /// process.
+    /// </summary>
+    public class LibraryTests
+    {
+        [Fact]
+        public void ImagesTrackersSplashFragmentAndRefreshAnimation()
+        {
+            var home = Environment.GetEnvironmentVariable("HOME");
+            var folder = Path.Combine(Path.GetTempPath(), "dravito-library-" + Guid.NewGuid().ToString("N"));
+            using (var server = StubServer.Start(0))
+            {
+                try
+                {
+                    Environment.SetEnvironmentVariable("HOME", folder);
+                    SharedConstants.URLRoot = SharedConstants.GeocodeURLRoot = server.Root;
+                    AndroidHost.DataDir = folder;
+                    AndroidHost.LogHandler = null;
+                    AndroidHost.Boot(typeof(TorneLia.Android.MainActivity).Assembly);
+                    AndroidHost.Wait(3);
+                    AndroidHost.PressDialogButton("Deny");
+                    AndroidHost.Tap("toolbar_button_settings");
+
+                    var flag = (ImageView)AndroidHost.FindView("flagImage");
+                    var found = AndroidHost.Run(() => new ImageManager(server.Root + "/icons/shell.png", flag).downloadAsync());
+                    var missing = AndroidHost.Run(() => new ImageManager(server.Root + "/nothing", flag).downloadAsync());
+                    AndroidHost.WaitIdle();
+                    Assert.True(found.Result);
+                    Assert.False(missing.Result);
+                    Assert.Contains("#flagImage img=bitmap 16x16", AndroidHost.Screen());
+
+                    var animation = AndroidHost.Run(() => new AnimationHelper(flag, AndroidHost.TopActivity));
+                    AndroidHost.Run(() => animation.StartAnimation());
+                    Assert.Contains("#flagImage img=animation (79 frames, running)", AndroidHost.Screen());
+                    AndroidHost.Run(() => animation.StopAnimation());
+                    Assert.Contains("#flagImage img=animation (79 frames)", AndroidHost.Screen());
+
+                    Assert.Same(AnalyticsApp.GetTracker(AnalyticsApp.TrackerName.AppTracker), AnalyticsApp.GetTracker(AnalyticsApp.TrackerName.AppTracker));
+                    Assert.NotSame(AnalyticsApp.GetTracker(AnalyticsApp.TrackerName.AppTracker), AnalyticsApp.GetTracker(AnalyticsApp.TrackerName.GlobalTracker));
+
+                    AndroidHost.Run(() => ((FragmentActivity)AndroidHost.TopActivity).SupportFragmentManager.BeginTransaction()
+                                          .Replace(TorneLia.Android.Resource.Id.fragment_container, new SplashFragment()).Commit());
+                    AndroidHost.WaitIdle();
+                    Assert.Contains("#titleLabel \"v1.1.0\"", AndroidHost.Screen());
+                    Assert.Empty(AndroidHost.Errors);
+                }
+                finally
+                {
+                    AndroidHost.Shutdown();
+                    Environment.SetEnvironmentVariable("HOME", home);
+                }
+            }
+        }
+    }
+}

@@ -1,4 +1,5 @@
 using System.Linq;
+using System.Threading;
 using draviTo;
 using draviTo.Stubs.Servers;
 using Xunit;
@@ -77,6 +78,22 @@ namespace draviTo.Tests
             controller.RefreshNetwork();
             mObservor.Wait(2);
             Assert.Equal(new[] { "config-error:Something went wrong. Please try again.", "config-error:Something went wrong. Please try again." }, mObservor.Calls);
+        }
+
+        [Fact]
+        public void WebServiceReportsEachFailureByItsCode()
+        {
+            var codes = new System.Collections.Concurrent.ConcurrentDictionary<string, ServiceResponseCode>();
+            var service = new WebService();
+            service.Get<RAWConfigAPI>(mServer.Root + "/api/config/nosuchnetwork", "", r => codes["missing"] = r.IsError ? r.Code : ServiceResponseCode.Success);
+            service.Post<RAWStationsResponse>(mServer.Root + "/api/stations/near", "no search", "key", r => codes["refused"] = r.IsError ? r.Code : ServiceResponseCode.Success);
+            service.Get<RAWConfigAPI>("http://127.0.0.1:9/api/config/ukfuels", "", r => codes["down"] = r.IsError ? r.Code : ServiceResponseCode.Success);
+            service.Get<RAWConfigAPI>(mServer.Root + "/api/config/dci", "", r => codes["found"] = r.Model.UrlName == "dci" ? r.Code : ServiceResponseCode.Unknown);
+            Assert.True(SpinWait.SpinUntil(() => codes.Count == 4, 10000));
+            Assert.Equal(ServiceResponseCode.NotFound, codes["missing"]);
+            Assert.Equal(ServiceResponseCode.Unknown, codes["refused"]);
+            Assert.Equal(ServiceResponseCode.ConnectionError, codes["down"]);
+            Assert.Equal(ServiceResponseCode.Success, codes["found"]);
         }
 
         [Fact]

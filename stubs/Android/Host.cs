@@ -21,7 +21,7 @@ namespace Android.Host
     // dialog is in the way. Exceptions the app throws are logged as "[error] ..." and kept in Errors.
     public static class AndroidHost
     {
-        static readonly List<string> errors = new List<string>(), log = new List<string>();
+        static readonly List<string> errors = new List<string>();
 
         // Settings, read at Boot.
         public static string DataDir { get; set; } = Path.Combine(AppContext.BaseDirectory, "data");
@@ -33,11 +33,9 @@ namespace Android.Host
         public static string AppLabel { get; private set; } = "app";
         public static bool IsRunning => MainLooper.Running != null;
         public static IReadOnlyList<string> Errors { get { lock (errors) return errors.ToList(); } }
-        public static IReadOnlyList<string> LogLines { get { lock (log) return log.ToList(); } }
 
         internal static void WriteLog(string line)
         {
-            lock (log) log.Add(line);
             LogHandler?.Invoke(line);
         }
 
@@ -59,7 +57,6 @@ namespace Android.Host
             AppAssembly = app;
             ResourceNames.Reset(app);
             lock (errors) errors.Clear();
-            lock (log) log.Clear();
             CultureInfo culture;
             try { culture = new CultureInfo(Locale); } catch (CultureNotFoundException) { culture = new CultureInfo("en-GB"); }
             CultureInfo.DefaultThreadCurrentCulture = CultureInfo.DefaultThreadCurrentUICulture = culture;
@@ -120,10 +117,6 @@ namespace Android.Host
         // A fix typed at the device, for LocationManager listeners and fused-provider callbacks.
         public static void DeliverLocation(double latitude, double longitude) => Act(() => { Locations.Deliver(latitude, longitude); return true; });
 
-        // Open dialogs of the top activity: (title, message, button texts).
-        public static IReadOnlyList<(string Title, string Message, string[] Buttons)> Dialogs()
-            => Run(() => OpenDialogs().Select(d => (d.Title, d.Message, d.Buttons.Values.Select(b => b.Text).ToArray())).ToList());
-
         // Presses the button with this text (any case) on the top-most dialog that has it.
         public static bool PressDialogButton(string text) => Act(() =>
         {
@@ -132,15 +125,12 @@ namespace Android.Host
             return dialog != null;
         });
 
-        public static string IdName(int id) => ResourceNames.IdName(id);
-
         // First shown view of the top activity with this id name, else with this text (preferring
         // one a tap reaches), else with this id name in any case.
         public static View FindView(string idNameOrText) => Run(() => Find(idNameOrText));
 
         // A tap: clicks the view or its nearest clickable ancestor, or the ListView row it is in.
         public static bool Tap(string idNameOrText) => Act(() => Find(idNameOrText) is View v && TapView(v));
-        public static bool Tap(View view) => Act(() => TapView(view));
 
         // Replaces an EditText's text (TextChanged fires).
         public static bool Type(string idNameOrText, string text) => Act(() =>
@@ -176,8 +166,6 @@ namespace Android.Host
             map.TapMap(null);
             return true;
         });
-
-        public static string WebViewUrl() => Run(() => Shown().OfType<Android.Webkit.WebView>().FirstOrDefault()?.Url);
 
         // The screen as text: the top activity's class name, then its shown views one a line,
         // indented by depth: Type #idname [x]/[ ] "text" disabled color=.. bg=.. img=.. url=..;

@@ -132,8 +132,10 @@ namespace draviTo.Tests
         {
             using (var device = AtSearch())
             {
+                device.Send("type locationSearchBox Manchester", "tap btnSearch", "back");
                 var map = device.Send("tap alongRouteCheckBox", "type txtFrom London", "type txtTo Birmingham", "tap btnSearch", "screen");
                 Assert.Equal(11, Count(map, "tag=\\d+"));
+                Assert.DoesNotContain("icon=default", map);
                 Assert.Contains("route 11 points from 52.48620,-1.89040 to 51.50740,-0.12780", map);
                 Assert.Contains("51.50740,-0.12780 icon=pin_source", map);
                 Assert.Contains("52.48620,-1.89040 icon=pin_destination", map);

@@ -11,11 +11,22 @@ using Xunit;
 namespace draviTo.Tests
 {
     /// <summary>
-    /// The shared library's calls that no screen of this app makes, run on the app booted in this
-    /// process.
+    /// The shared library's calls that no screen of this app makes, and a late server answer that
+    /// the console device cannot time, run on the app booted in this process.
     /// </summary>
     public class LibraryTests
     {
+        /// <summary>Boots the app on this process's host and denies the location permission.</summary>
+        private static void Boot(StubServer server, string folder)
+        {
+            SharedConstants.URLRoot = SharedConstants.GeocodeURLRoot = server.Root;
+            AndroidHost.DataDir = folder;
+            AndroidHost.LogHandler = null;
+            AndroidHost.Boot(typeof(TorneLia.Android.MainActivity).Assembly);
+            AndroidHost.Wait(3);
+            AndroidHost.PressDialogButton("Deny");
+        }
+
         [Fact]
         public void ImagesTrackersSplashFragmentAndRefreshAnimation()
         {
@@ -26,12 +37,8 @@ namespace draviTo.Tests
                 try
                 {
                     Environment.SetEnvironmentVariable("HOME", folder);
-                    SharedConstants.URLRoot = SharedConstants.GeocodeURLRoot = server.Root;
-                    AndroidHost.DataDir = folder;
-                    AndroidHost.LogHandler = null;
-                    AndroidHost.Boot(typeof(TorneLia.Android.MainActivity).Assembly);
-                    AndroidHost.Wait(3);
-                    AndroidHost.PressDialogButton("Deny");
+                    Directory.CreateDirectory(Path.Combine(folder, "Documents"));
+                    Boot(server, folder);
                     AndroidHost.Tap("toolbar_button_settings");
 
                     var flag = (ImageView)AndroidHost.FindView("flagImage");
@@ -40,6 +47,7 @@ namespace draviTo.Tests
                     AndroidHost.WaitIdle();
                     Assert.True(found.Result);
                     Assert.False(missing.Result);
+                    Assert.Single(Directory.GetFiles(Path.Combine(folder, "Documents"), "*.png"));
                     Assert.Contains("#flagImage img=bitmap 16x16", AndroidHost.Screen());
 
                     var animation = AndroidHost.Run(() => new AnimationHelper(flag, AndroidHost.TopActivity));
@@ -61,6 +69,43 @@ namespace draviTo.Tests
                 {
                     AndroidHost.Shutdown();
                     Environment.SetEnvironmentVariable("HOME", home);
+                    Directory.Delete(folder, true);
+                }
+            }
+        }
+
+        [Fact]
+        public void ALateConfigurationAnswerRedrawsTheShownSearchListsOnce()
+        {
+            var folder = Path.Combine(Path.GetTempPath(), "dravito-library-" + Guid.NewGuid().ToString("N"));
+            using (var server = StubServer.Start(0))
+            {
+                try
+                {
+                    Boot(server, folder);
+                    AndroidHost.Type("locationSearchBox", "London");
+                    AndroidHost.Tap("btnSearch");
+                    AndroidHost.Back();
+
+                    // The answer lands while search shows over an existing map, from a network
+                    // whose configuration has 6 facilities in place of 8.
+                    AndroidHost.Run(() =>
+                    {
+                        var prefs = new PreferenceStore(AndroidHost.TopActivity);
+                        prefs.SetValue("solrazo", SharedConstants.NetworkKey);
+                        prefs.Save();
+                        new NetworkSelectionController(prefs, (BaseMainActivity)AndroidHost.TopActivity).RefreshNetwork();
+                    });
+                    AndroidHost.WaitIdle();
+                    AndroidHost.Tap("btnFacilities");
+                    var rows = (LinearLayout)AndroidHost.FindView("facilitiesList");
+                    Assert.Equal(6, AndroidHost.Run(() => rows.ChildCount));
+                    Assert.Empty(AndroidHost.Errors);
+                }
+                finally
+                {
+                    AndroidHost.Shutdown();
+                    Directory.Delete(folder, true);
                 }
             }
         }

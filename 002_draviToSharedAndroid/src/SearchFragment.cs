@@ -221,6 +221,7 @@ namespace draviTo.Shared.Android
 
 		public void RefreshDropDowns()
         {
+            mSearchController = new SearchController(mPrefs, App.Configuration.GeolocationKey);
             var inflator = LayoutInflater.From(Context);
             BuildViewList(inflator, mFacilitiesList, mSearchController.Facilities, OptionSelectionObservor.OptionCategory.Facility, mBtnFacilities);
             BuildViewList(inflator, mNetworkList, mSearchController.Networks, OptionSelectionObservor.OptionCategory.Network, mBtnNetwork);
@@ -444,8 +445,7 @@ namespace draviTo.Shared.Android
                 btn.Alpha = 0.5f;
             }
 
-            // Rows are appended and never cleared, so each call to RefreshDropDowns adds a full
-            // new copy of the rows to the list.
+            layout.RemoveAllViews();
             foreach (var item in items)
             {
                 LinearLayout view = (LinearLayout)inflator.Inflate(Resource.Layout.search_options_list_item, null);

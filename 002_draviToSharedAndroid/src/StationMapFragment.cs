@@ -372,6 +372,7 @@ namespace draviTo.Shared.Android
             foreach (var url in urls)
             {
                 var coordinator = new MarkerCoordinator(this, url);
+                mCoordinators.Add(coordinator);
                 // Picasso delivers the bitmap to the coordinator, which passes it on to
                 // UpdateMarker with its URL.
                 Picasso.With(Context).Load(url).Into(coordinator); 
@@ -605,6 +606,7 @@ namespace draviTo.Shared.Android
             // Removes the old markers and clears the whole map, including the route and location
             // pins, before the controller gets the new list.
             ClearStationMarkers();
+            mLocationPin = null;
 
             mMarkers = markers;
             mStationMapController.SetMarkers(markers);

@@ -103,12 +103,12 @@ namespace Android.Host
 
         public static Activity TopActivity => IsRunning ? Run(() => ActivityStack.Top) : null;
 
-        // Starts an activity by class name (simple or full), as an explicit Intent does.
-        public static void StartActivity(string className)
+        // Starts an activity by class name (simple or full), as an explicit Intent does. False when
+        // no activity has that name.
+        public static bool StartActivity(string className)
         {
-            var type = ActivityTypes().FirstOrDefault(t => Same(t.FullName, className)) ?? ActivityTypes().FirstOrDefault(t => Same(t.Name, className))
-                       ?? throw new ArgumentException("Unknown activity " + className);
-            Act(() => { ActivityStack.Start(new Intent(Application.Context, type)); return true; });
+            var type = ActivityTypes().FirstOrDefault(t => Same(t.FullName, className)) ?? ActivityTypes().FirstOrDefault(t => Same(t.Name, className));
+            return type != null && Act(() => { ActivityStack.Start(new Intent(Application.Context, type)); return true; });
         }
 
         // The back key: cancels the top dialog if it is cancelable, else OnBackPressed.

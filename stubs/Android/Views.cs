@@ -127,7 +127,7 @@ namespace Android.Views
             if (view != null && Children.Remove(view)) view.ParentGroup = null;
         }
 
-        internal void RemoveAllViews() { foreach (var c in Children.ToList()) RemoveView(c); }
+        public void RemoveAllViews() { foreach (var c in Children.ToList()) RemoveView(c); }
 
         internal virtual LayoutParams GenerateLayoutParams(LayoutParams p) => p ?? new LayoutParams(-2, -2);
 

@@ -73,7 +73,7 @@ namespace draviTo.Stubs.Device
                     case "maptap": done = AndroidHost.TapMap(); break;
                     case "dialog": done = AndroidHost.PressDialogButton(rest); break;
                     case "swipe": done = AndroidHost.Swipe(int.Parse(rest)); break;
-                    case "start": AndroidHost.StartActivity(rest); break;
+                    case "start": done = AndroidHost.StartActivity(rest); break;
                     default: Console.WriteLine(Help); break;
                 }
             }

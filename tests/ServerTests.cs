@@ -1,4 +1,7 @@
 using System.Linq;
+using System.Net;
+using System.Net.Sockets;
+using System.Text;
 using System.Threading;
 using draviTo;
 using draviTo.Stubs.Servers;
@@ -69,15 +72,37 @@ namespace draviTo.Tests
         }
 
         [Fact]
-        public void UnknownCodeAndServerDownGiveTheConfigError()
+        public void NamelessConfigUnknownCodeAndServerDownGiveTheConfigErrorAndKeepTheSavedConfig()
         {
             var controller = new NetworkSelectionController(mSettings, mObservor);
-            controller.SelectNetwork("nosuchnetwork", "UK");
+            controller.SelectNetwork("ukfuels", "UK");
             mObservor.Wait(1);
+            using (var listener = new HttpListener())
+            {
+                var probe = new TcpListener(IPAddress.Loopback, 0);
+                probe.Start();
+                SharedConstants.URLRoot = "http://127.0.0.1:" + ((IPEndPoint)probe.LocalEndpoint).Port;
+                probe.Stop();
+                listener.Prefixes.Add(SharedConstants.URLRoot + "/");
+                listener.Start();
+                listener.GetContextAsync().ContinueWith(t =>
+                {
+                    var body = Encoding.UTF8.GetBytes("{\"MapName\":\"UK Fuels\"}");
+                    t.Result.Response.OutputStream.Write(body, 0, body.Length);
+                    t.Result.Response.Close();
+                });
+                controller.RefreshNetwork();
+                mObservor.Wait(2);
+            }
+            SharedConstants.URLRoot = mServer.Root;
+            Assert.Contains("\"UrlName\":\"ukfuels\"", mSettings.GetValue(SharedConstants.SettingsKey));
+
+            controller.SelectNetwork("nosuchnetwork", "UK");
+            mObservor.Wait(3);
             mServer.Dispose();
             controller.RefreshNetwork();
-            mObservor.Wait(2);
-            Assert.Equal(new[] { "config-error:Something went wrong. Please try again.", "config-error:Something went wrong. Please try again." }, mObservor.Calls);
+            mObservor.Wait(4);
+            Assert.Equal(Enumerable.Repeat("config-error:Something went wrong. Please try again.", 3), mObservor.Calls.Skip(1));
         }
 
         [Fact]

@@ -16,9 +16,8 @@ namespace draviTo {
             var configAPI = new ConfigAPI(null);   // NO AUTH
 			configAPI.GetConfig(apiCode, (config, rawData) => {
                     
-                // The raw response is stored before validation, so even a config that fails the
-                // checks below overwrites the saved settings.
-                this.SaveRawConfig(rawData);
+                // The raw response is stored only once it passes the checks below, so a config
+                // that fails them leaves the saved settings as they were.
                                         
 				if (config == null) {
                     this.mObservor.OnGetConfigError(LanguageResources.GenericError);
@@ -31,6 +30,7 @@ namespace draviTo {
 					return;
 				}
 
+                this.SaveRawConfig(rawData);
                 mObservor.OnGetConfigSuccess(config);
 			}, () => {
                 this.mObservor.OnGetConfigError(LanguageResources.GenericError);

@@ -276,13 +276,12 @@ namespace draviTo
             
             to = to.Trim();
             // The region is appended to the address text and also sent as a region query
-            // parameter; the address is not URL-encoded, so "&" or "#" in user input changes the
-            // query.
-            to = to + "," + languageCode + "&region=" + languageCode;
+            // parameter; the typed address is URL-encoded, so "&" or "#" in it stays in the text.
+            to = Uri.EscapeDataString(to) + "," + languageCode + "&region=" + languageCode;
             mToAddress = to;
             var api = new LocationAPI();
             from = from.Trim();
-            from = from + "," + languageCode + "&region=" + languageCode;
+            from = Uri.EscapeDataString(from) + "," + languageCode + "&region=" + languageCode;
             api.GetLongitudeAndLatitudeFromAddress(this, from, mGeoCode, appConfig);
         }
 
@@ -333,7 +332,7 @@ namespace draviTo
             to = to.Trim();
             // Unlike the other searches this appends the stored country code, not the localized
             // region.
-            to = to + ", " + mSettings.GetValue(SharedConstants.CountryKey);//Maximise relevant result to the selected country
+            to = Uri.EscapeDataString(to) + ", " + mSettings.GetValue(SharedConstants.CountryKey);//Maximise relevant result to the selected country
             mToAddress = to;
             SearchByCurrentLocation(mObservor, appConfig, to);
         }
@@ -359,7 +358,7 @@ namespace draviTo
             address = address.Trim();
             var countryCode = mSettings.GetValue(SharedConstants.CountryExt);
             string language = TranslateCountryCodeIntoCurrentDeviceLanguage(countryCode);
-            address = address + "," + language + "&region=" + language;
+            address = Uri.EscapeDataString(address) + "," + language + "&region=" + language;
             api.GetLongitudeAndLatitudeFromAddress(observor, address, mGeoCode, appConfig);
         }
 

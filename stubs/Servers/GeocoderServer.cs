@@ -78,8 +78,7 @@ namespace draviTo.Stubs.Servers
             string.Compare(a, b, CultureInfo.InvariantCulture, CompareOptions.IgnoreCase | CompareOptions.IgnoreNonSpace) == 0;
 
         /// <summary>
-        /// Splits the raw query on '&amp;' and the first '='; '+' means a space, %XX is UTF-8. The
-        /// client sends the address unencoded, so it is taken as it arrives.
+        /// Splits the raw query on '&amp;' and the first '='; '+' means a space, %XX is UTF-8.
         /// </summary>
         private static Dictionary<string, string> ParseQuery(string query)
         {

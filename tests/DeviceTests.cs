@@ -119,11 +119,20 @@ namespace draviTo.Tests
         [Fact]
         public void SearchNearTheCurrentLocationUsesTheLastFix()
         {
+            string data;
             using (var device = AtSearch())
             {
+                data = device.DataDir;
                 var map = device.Send("location 53.4808 -2.2426", "tap locationCheckbox", "tap btnSearch", "screen");
                 Assert.Equal(3, Count(map, "marker \\d+ 53\\.\\d+,-2\\.\\d+ tag="));
                 Assert.Contains("53.48080,-2.24260 icon=default", map);
+            }
+            // The fix stored on an English phone is read back on a Spanish one, whose decimal mark
+            // is a comma.
+            using (var device = AtSearch("Deny", "es-ES", data))
+            {
+                var map = device.Send("tap locationCheckbox", "tap btnSearch", "screen");
+                Assert.Equal(3, Count(map, "marker \\d+ 53\\.\\d+,-2\\.\\d+ tag="));
             }
         }
 
@@ -204,7 +213,7 @@ namespace draviTo.Tests
                                 device.Send("tap btnGetDirections", "screen"));
 
                 device.Send("dialog Ok", "location 51.5 -0.1");
-                Assert.Contains("[open] https://maps.google.com/maps?saddr=51.5,-0.1,&daddr=51.4861,-0.1236", device.Send("tap btnGetDirections"));
+                Assert.Contains("[open] https://maps.google.com/maps?saddr=51.5,-0.1&daddr=51.4861,-0.1236", device.Send("tap btnGetDirections"));
 
                 var thanks = device.Send("tap btnLeaveComment", "type edit_text Pump 3 is out of order", "tap btnSubmitComment", "screen");
                 Assert.Contains("#feedbackCompletePara \"Thank you very much\"", thanks);
@@ -271,7 +280,9 @@ namespace draviTo.Tests
         {
             using (var device = new DeviceSession())
             {
-                var log = device.Send("wait 3") + device.Send("dialog Allow", "tap toolbar_button_settings") + device.Send("tap Spain")
+                var boot = device.Send("wait 3");
+                Assert.Equal(1, Count(boot, "screen SearchScreen"));
+                var log = boot + device.Send("dialog Allow", "tap toolbar_button_settings") + device.Send("tap Spain")
                           + device.Send("back", "back", "type locationSearchBox London", "tap btnSearch");
                 Assert.Equal(new[] { "SearchScreen", "LanguageScreen", "NetworkScreen", "MapScreen" },
                              Regex.Matches(log, "\\[analytics\\] screen (\\w+)").Select(m => m.Groups[1].Value).Distinct());
@@ -298,8 +309,9 @@ namespace draviTo.Tests
         {
             using (var device = AtSearch())
             {
-                var first = device.Send("start OnBoardingActivity", "screen");
+                var first = device.Send("start OnBoardingActivity", "start PrivacyPolicyActivity", "back", "screen");
                 Assert.Contains("#slide_text \"Some text part 1\"", first);
+                Assert.Equal(1, Count(first, "img=Screen2"));
                 var third = device.Send("swipe 2", "screen");
                 Assert.Contains("#slide_text \"Some text part 3\"", third);
                 Assert.Equal(1, Count(third, "pagination_active"));

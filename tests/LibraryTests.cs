@@ -74,8 +74,8 @@ namespace draviTo.Tests
             }
         }
 
-        [Fact]
-        public void ALateConfigurationAnswerRedrawsTheShownSearchListsOnce()
+        /// <summary>Runs the steps on the app booted with its own server and data folder.</summary>
+        private static void OnBootedApp(Action<string> steps)
         {
             var folder = Path.Combine(Path.GetTempPath(), "dravito-library-" + Guid.NewGuid().ToString("N"));
             using (var server = StubServer.Start(0))
@@ -83,23 +83,7 @@ namespace draviTo.Tests
                 try
                 {
                     Boot(server, folder);
-                    AndroidHost.Type("locationSearchBox", "London");
-                    AndroidHost.Tap("btnSearch");
-                    AndroidHost.Back();
-
-                    // The answer lands while search shows over an existing map, from a network
-                    // whose configuration has 6 facilities in place of 8.
-                    AndroidHost.Run(() =>
-                    {
-                        var prefs = new PreferenceStore(AndroidHost.TopActivity);
-                        prefs.SetValue("solrazo", SharedConstants.NetworkKey);
-                        prefs.Save();
-                        new NetworkSelectionController(prefs, (BaseMainActivity)AndroidHost.TopActivity).RefreshNetwork();
-                    });
-                    AndroidHost.WaitIdle();
-                    AndroidHost.Tap("btnFacilities");
-                    var rows = (LinearLayout)AndroidHost.FindView("facilitiesList");
-                    Assert.Equal(6, AndroidHost.Run(() => rows.ChildCount));
+                    steps(folder);
                     Assert.Empty(AndroidHost.Errors);
                 }
                 finally
@@ -108,6 +92,51 @@ namespace draviTo.Tests
                     Directory.Delete(folder, true);
                 }
             }
+        }
+
+        [Fact]
+        public void ALateConfigurationAnswerRedrawsTheShownSearchListsOnce()
+        {
+            OnBootedApp(folder =>
+            {
+                AndroidHost.Type("locationSearchBox", "London");
+                AndroidHost.Tap("btnSearch");
+                AndroidHost.Back();
+
+                // The answer lands while search shows over an existing map, from a network whose
+                // configuration has 6 facilities in place of 8.
+                AndroidHost.Run(() =>
+                {
+                    var prefs = new PreferenceStore(AndroidHost.TopActivity);
+                    prefs.SetValue("solrazo", SharedConstants.NetworkKey);
+                    prefs.Save();
+                    new NetworkSelectionController(prefs, (BaseMainActivity)AndroidHost.TopActivity).RefreshNetwork();
+                });
+                AndroidHost.WaitIdle();
+                AndroidHost.Tap("btnFacilities");
+                var rows = (LinearLayout)AndroidHost.FindView("facilitiesList");
+                Assert.Equal(6, AndroidHost.Run(() => rows.ChildCount));
+            });
+        }
+
+        [Fact]
+        public void ALateSearchAnswerClosesThePanelOfAStationItTakesOff()
+        {
+            OnBootedApp(folder =>
+            {
+                AndroidHost.Type("locationSearchBox", "London");
+                AndroidHost.Tap("btnSearch");
+                AndroidHost.TapMarker(1);
+                AndroidHost.Tap("btnLeaveComment");
+                AndroidHost.Type("edit_text", "Pump 3 is out of order");
+
+                // Stations near Manchester arrive while a London station's report is open.
+                AndroidHost.Run(() => new SearchController(new PreferenceStore(AndroidHost.TopActivity), "key")
+                                      .GetStations((BaseMainActivity)AndroidHost.TopActivity, -2.2426, 53.4808, App.Configuration));
+                AndroidHost.WaitIdle();
+                Assert.False(AndroidHost.Tap("btnSubmitComment"));
+                Assert.False(File.Exists(Path.Combine(folder, "firebase.json")));
+            });
         }
     }
 }

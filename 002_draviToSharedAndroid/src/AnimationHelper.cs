@@ -77,10 +77,11 @@ namespace draviTo.Shared.Android
                 {
                     imageView.SetImageDrawable(mAnimation);
                     // Start is posted so it runs after the drawable is attached to the view;
-                    // starting immediately may not animate.
+                    // starting immediately may not animate. A stop before then leaves nothing to
+                    // start.
                     imageView.Post(() =>
                     {
-                        mAnimation.Start();
+                        mAnimation?.Start();
                     });
                 }
             }

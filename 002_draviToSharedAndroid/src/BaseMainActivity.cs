@@ -39,6 +39,7 @@ namespace draviTo.Shared.Android
         string[] mLocationProviders;
         NetworkSelectionController mNetworkController;
         FusedLocationManager mFusedLocationManager;
+        FusedLocationManager mSecondFusedLocationManager;
         PreferenceStore mPrefs;
 
         Location mLocation;
@@ -124,6 +125,8 @@ namespace draviTo.Shared.Android
             base.OnPause();
             // Matches the requests made in OnResume so updates stop while the activity is paused.
             if (mLocationManager != null) mLocationManager.RemoveUpdates(this);
+            if (mFusedLocationManager != null) mFusedLocationManager.StopRequestionLocationUpdates();
+            if (mSecondFusedLocationManager != null) mSecondFusedLocationManager.StopRequestionLocationUpdates();
         }
 
         public void ClearSearchFragment() {
@@ -241,7 +244,7 @@ namespace draviTo.Shared.Android
         /// </summary>
         public void OnGetConfigSuccess(APIConfig config)
         {
-            if (mStationMapFragment == null)
+            if (mSearchFragment == null)
             {
                 CreateAndDisplaySearch(false);
             }
@@ -337,7 +340,9 @@ namespace draviTo.Shared.Android
         protected override void OnResume()
         {
             // A new fused manager is made on every resume; the permission callback uses this
-            // instance.
+            // instance. The one before is stopped first, in case that callback started it while
+            // the activity was paused.
+            if (mFusedLocationManager != null) mFusedLocationManager.StopRequestionLocationUpdates();
             mFusedLocationManager = new FusedLocationManager(this);
             mFusedLocationManager.SetupAsync().ContinueWith(t =>
             {
@@ -351,8 +356,8 @@ namespace draviTo.Shared.Android
             {
                 foreach (string provider in mLocationProviders)
                 {
-                    // Network and passive providers may be missing on a device; their failure is
-                    // ignored, but a failure of the GPS request is not caught.
+                    // Network and passive providers may be missing on a device, and GPS too, or
+                    // location may not be allowed yet; each failure is ignored.
                     try
                     {
                         // The same three providers are requested once per listed provider, not the
@@ -362,7 +367,11 @@ namespace draviTo.Shared.Android
                     }
                     catch { }
 
-                    mLocationManager.RequestLocationUpdates(LocationManager.GpsProvider, 0, 0, this);
+                    try
+                    {
+                        mLocationManager.RequestLocationUpdates(LocationManager.GpsProvider, 0, 0, this);
+                    }
+                    catch { }
                 }
             }
 
@@ -372,8 +381,8 @@ namespace draviTo.Shared.Android
                 shouldShowOnBoarding = false;
             }
 
-            var manager = new FusedLocationManager(this);
-            manager.SetupAsync();
+            mSecondFusedLocationManager = new FusedLocationManager(this);
+            mSecondFusedLocationManager.SetupAsync();
 
             base.OnResume();
         }

@@ -26,7 +26,7 @@ namespace draviTo.Shared.Android
         /// </summary>
         public async Task<bool> downloadAsync()
         {
-            WebClient webClient = new WebClient();
+            using WebClient webClient = new WebClient();
             var uri = new System.Uri(mUrl);
             byte[] imageBytes = null;
             try
@@ -50,7 +50,7 @@ namespace draviTo.Shared.Android
             var filename = Guid.NewGuid().ToString() + ".png";
             var localPath = System.IO.Path.Combine(documentsPath, filename);
 
-            System.IO.FileStream fs = new System.IO.FileStream(localPath,
+            using System.IO.FileStream fs = new System.IO.FileStream(localPath,
                                           FileMode.OpenOrCreate);
             await fs.WriteAsync(imageBytes, 0, imageBytes.Length);
             // Save it

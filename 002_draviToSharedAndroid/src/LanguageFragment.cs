@@ -125,6 +125,8 @@ namespace draviTo.Shared.Android
         {
             base.OnResume();
             mAnalyticsController.OnLanguageShown();
+            // A recreated fragment has no controller or list; the activity is restarting.
+            if (mLanguageController == null) return;
             // The selection may have changed while this screen was hidden, so the check marks are
             // redrawn on every resume.
             mAdapter.RefreshList(mLanguageController.GetSelectedLanguageCode());

@@ -117,7 +117,7 @@ namespace draviTo.Shared.Android
 
         /// <summary>
         /// The first screenshot comes from the layout and the rest are created here, indexed so
-        /// screen i belongs to page i. Running again on each resume adds another set of views to
+        /// screen i belongs to page i. Made on the first resume only, so one set of views is in
         /// the container.
         /// </summary>
         protected void PopulateScreens()
@@ -157,7 +157,7 @@ namespace draviTo.Shared.Android
         protected override void OnResume()
         {
             base.OnResume();
-            PopulateScreens();
+            if (mScreens == null) PopulateScreens();
         }
 
         protected void ShowImageForPosition(int position)

@@ -1,4 +1,5 @@
 using System;
+using System.Globalization;
 using Android.Content;
 
 namespace draviTo.Shared.Android
@@ -54,14 +55,14 @@ namespace draviTo.Shared.Android
             if (value == null) return defaultValue;
 
             double doubleResult = defaultValue;
-            // The text is tried as written, then with commas turned to dots; "51,5" in a dot
-            // culture parses on the second try.
+            // The text is read in the invariant culture, as written, then with commas turned to
+            // dots, so "51.5" and "51,5" both read as 51.5 whatever the current culture.
             string[] valueArray = new string[]{value, value.Replace(',', '.')};
             foreach (string val in valueArray)
             {
                 try
                 {
-                    if (Double.TryParse(val, out doubleResult))
+                    if (Double.TryParse(val, NumberStyles.Float, CultureInfo.InvariantCulture, out doubleResult))
                     {
                         return doubleResult;
                     }
@@ -69,8 +70,8 @@ namespace draviTo.Shared.Android
                 catch { }
             }
 
-            // If neither form parses, TryParse has left doubleResult at zero, not defaultValue.
-            return doubleResult;
+            // If neither form parses, the caller's default is returned.
+            return defaultValue;
         }
         public bool GetBool(string name, bool defaultValue) {
             return preferences.GetBoolean(name, defaultValue);

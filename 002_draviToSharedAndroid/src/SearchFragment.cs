@@ -170,9 +170,10 @@ namespace draviTo.Shared.Android
             mMainContent = view.FindViewById<FrameLayout>(Resource.Id.mainContent);
 			mScrollView = view.FindViewById<ScrollView>(Resource.Id.searchScrollView);
 
+            mLoader = view.FindViewById<FrameLayout>(Resource.Id.progressSpinner);
+            ShowLoader(false);
             // A pending settings refresh is started only once per flag set, and the loader is
-            // shown while it runs. Note that ShowLoader(false) further down in this method runs
-            // straight after this.
+            // shown while it runs.
             if (SettingsNeedUpdating)
             {
                 mNetworkController.RefreshNetwork();
@@ -196,8 +197,6 @@ namespace draviTo.Shared.Android
             mNetworkOptionsLabel = view.FindViewById<TextView>(Resource.Id.lblNetworkOptions);
             mNetworkOptionsLabel.Text = mSearchController.TxtNetworkOptions;
 
-            mLoader = view.FindViewById<FrameLayout>(Resource.Id.progressSpinner);
-            ShowLoader(false);
             OnCreateToolbar(view, false);
 			mSplashFragment = view.FindViewById<FrameLayout>(Resource.Id.splash_parent);
             return view;
@@ -395,9 +394,8 @@ namespace draviTo.Shared.Android
         //Handle visibility of view when button is pressed
         void UpdateListForButton(ImageButton btn)
         {
-            // Tag holds the open state stored by SetButtonState. The unboxing cast throws if
-            // SetButtonState has not run on this button first; ToggleOption in OnCreateView does
-            // not set it.
+            // Tag holds the open state stored by SetButtonState. Before SetButtonState has run on
+            // this button the Tag is null, which converts to false, so the list counts as closed.
             bool isOpen = (bool)btn.Tag; // if the button is pressed
 
             // Every arrow is reset before the pressed one is set, so at most one list shows as

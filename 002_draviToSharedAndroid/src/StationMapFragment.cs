@@ -163,7 +163,7 @@ namespace draviTo.Shared.Android
                     global::Android.Net.Uri.Parse("https://maps.google.com/maps?saddr="
                                           + currentLat.ToString().Replace(",", ".") + ","
                                           + currentLng.ToString().Replace(",", ".")
-                                          + ",&daddr=" + destinationLat.ToString().Replace(",", ".")
+                                          + "&daddr=" + destinationLat.ToString().Replace(",", ".")
                                           + "," + destinationLng.ToString().Replace(",", "."));
                 var intent = new Intent(Intent.ActionView, uri);
 
@@ -322,6 +322,8 @@ namespace draviTo.Shared.Android
             base.OnResume();
 
             mAnalyticsController.OnMapShown();
+            // A recreated fragment has no preferences; the activity is restarting.
+            if (mPrefs == null) return;
 
             // Applies the saved traffic setting again on every resume; before the map is ready
             // only the indicator and the preference are touched.
@@ -523,9 +525,9 @@ namespace draviTo.Shared.Android
 
             mBtnSubmitComment.Click += BtnSubmitComment_Click;
 
-            // Only the close button of the completed view is wired up here; the close button of
-            // the comment view gets no handler in this method.
+            // Both close buttons, of the comment view and of the completed view, close the panel.
             mCloseCompleteButton.Click += BtnClose_Click;
+            mCloseButton.Click += BtnClose_Click;
         }
 
         private void MEditText_TextChanged(object sender, TextChangedEventArgs e)
@@ -604,9 +606,11 @@ namespace draviTo.Shared.Android
         public void RefreshFragment(List<SearchMarker> markers)
         {
             // Removes the old markers and clears the whole map, including the route and location
-            // pins, before the controller gets the new list.
+            // pins, before the controller gets the new list. A panel open on an old marker is
+            // closed with it.
             ClearStationMarkers();
             mLocationPin = null;
+            MMap_MapClick(this, null);
 
             mMarkers = markers;
             mStationMapController.SetMarkers(markers);

@@ -48,7 +48,11 @@ namespace Android.Locations
 
         public IList<string> GetProviders(Criteria criteria, bool enabledOnly) => new List<string> { GpsProvider, NetworkProvider };
 
-        public void RequestLocationUpdates(string provider, long minTime, float minDistance, ILocationListener listener) { Listeners[listener] = provider; }
+        public void RequestLocationUpdates(string provider, long minTime, float minDistance, ILocationListener listener)
+        {
+            if (!Permissions.IsGranted(Manifest.Permission.AccessFineLocation)) throw new UnauthorizedAccessException("SecurityException: \"" + provider + "\" location provider requires ACCESS_FINE_LOCATION permission");
+            Listeners[listener] = provider;
+        }
 
         public void RemoveUpdates(ILocationListener listener) { Listeners.Remove(listener); }
     }

@@ -104,10 +104,21 @@ namespace Android.OS
         }
     }
 
-    // Posts work to the main looper; nothing runs inline.
+    // Posts work to the main looper; nothing runs inline. Work not yet run can be dropped.
     public class Handler : Java.Lang.Object
     {
-        public bool PostDelayed(Action action, long delayMillis) { MainLooper.Instance.Post(action, delayMillis); return true; }
+        readonly List<Action> mPending = new List<Action>();
+
+        public bool PostDelayed(Action action, long delayMillis)
+        {
+            Action run = null;
+            run = () => { if (mPending.Remove(run)) action(); };
+            mPending.Add(run);
+            MainLooper.Instance.Post(run, delayMillis);
+            return true;
+        }
+
+        public void RemoveCallbacksAndMessages(Java.Lang.Object token) { mPending.Clear(); }
     }
 }
 

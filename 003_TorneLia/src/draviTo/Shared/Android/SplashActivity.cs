@@ -14,6 +14,7 @@ namespace draviTo.Shared.Android
 	public class SplashActivity : Activity, INetworkSelectionObservor
 	{
 		protected NetworkSelectionController networkController;
+		Handler mSplashHandler;
 
 		protected override void OnCreate(Bundle savedInstanceState)
 		{ 
@@ -45,9 +46,10 @@ namespace draviTo.Shared.Android
 			base.OnResume();
 
 			int splashTimeSeconds = 2;
-			// The callback runs after a two-second delay from every resume, so returning to this
-			// screen before it finishes schedules another navigation or fetch.
-			new Handler().PostDelayed(() => RunOnUiThread(() => {
+			// The callback runs after a two-second delay from every resume; OnPause drops one
+			// that has not run yet, so only one navigation or fetch is ever scheduled.
+			mSplashHandler = new Handler();
+			mSplashHandler.PostDelayed(() => RunOnUiThread(() => {
 				var defaultConfigurationCode = App.Configuration.GetConfigDefaultUrlCode;
 				// With no default configuration code there is nothing to fetch, so the main screen
 				// opens at once.
@@ -62,6 +64,12 @@ namespace draviTo.Shared.Android
 					AttemmptConfigGet();
 				}
 			}), splashTimeSeconds * 1000);
+		}
+
+		protected override void OnPause()
+		{
+			base.OnPause();
+			mSplashHandler.RemoveCallbacksAndMessages(null);
 		}
 
 		void AttemmptConfigGet()

@@ -133,7 +133,7 @@ namespace draviTo.Tests
             Assert.Equal(51.5074, mObservor.Location.Latitude, 3);
             Assert.Equal("London", mSettings.GetValue(SharedConstants.LocationSearchKey));
 
-            controller.UserLocationUpdateReveived(-2.2426, 53.4808);
+            controller.UserLocationUpdateReceived(-2.2426, 53.4808);
             controller.SearchByCurrentLocation(mObservor, mApp);
             mObservor.Wait(3);
             Assert.Equal(new[] { 16, 17, 18 }, Found().OrderBy(i => i));
@@ -157,7 +157,7 @@ namespace draviTo.Tests
         public void RouteFromTheCurrentLocationToAnAddress()
         {
             var controller = LoadNetwork("UK", true);
-            controller.UserLocationUpdateReveived(-0.1278, 51.5074);
+            controller.UserLocationUpdateReceived(-0.1278, 51.5074);
             controller.SearchByCurrentAndToAddresses("Birmingham", mObservor, mObservor, mApp);
             mObservor.Wait(1);
             Assert.Equal(11, mObservor.Markers.Count);

@@ -31,7 +31,7 @@ namespace draviToFuelMap.Controller
         /// <summary>
         /// The stored current position under "latitude" and "longitude", 0 where none is stored.
         /// </summary>
-        public Dictionary<string, double> GeStoreLongLat()
+        public Dictionary<string, double> GetStoredLongLat()
         {
             return new Dictionary<string, double>
             {

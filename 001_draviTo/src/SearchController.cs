@@ -246,10 +246,10 @@ namespace draviTo
             SaveUsersSearchConfig();
         }
 
-        public void UserLocationUpdateReveived(double longtiude, double latitude)
+        public void UserLocationUpdateReceived(double longitude, double latitude)
         {
             mSettings.SetValue(latitude, SharedConstants.CurrentLocationLatitude);
-            mSettings.SetValue(longtiude, SharedConstants.CurrentLocationLongitude);
+            mSettings.SetValue(longitude, SharedConstants.CurrentLocationLongitude);
             mSettings.Save();
         }
 
@@ -366,7 +366,7 @@ namespace draviTo
         /// A stored value of 0 in either coordinate is treated as no known position, which also
         /// rejects real positions on the equator or the prime meridian.
         /// </summary>
-        public void SearchByCurrentLocation(ISearchObservor observor, IAppConfiguration appCofig, string toAddress = null)
+        public void SearchByCurrentLocation(ISearchObservor observor, IAppConfiguration appConfig, string toAddress = null)
         {
             SetStoredLocation(true);
             var latitude = mSettings.GetDouble(SharedConstants.CurrentLocationLatitude, 0);
@@ -375,11 +375,11 @@ namespace draviTo
             {
                 if (toAddress == null)
                 {
-                    GetStations(observor, longitude, latitude, appCofig);
+                    GetStations(observor, longitude, latitude, appConfig);
                 }
                 else
                 {
-                    PerformAlongRouteStage(longitude, latitude, appCofig);
+                    PerformAlongRouteStage(longitude, latitude, appConfig);
                 }
             }
             else

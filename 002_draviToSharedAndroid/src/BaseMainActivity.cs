@@ -125,8 +125,8 @@ namespace draviTo.Shared.Android
             base.OnPause();
             // Matches the requests made in OnResume so updates stop while the activity is paused.
             if (mLocationManager != null) mLocationManager.RemoveUpdates(this);
-            if (mFusedLocationManager != null) mFusedLocationManager.StopRequestionLocationUpdates();
-            if (mSecondFusedLocationManager != null) mSecondFusedLocationManager.StopRequestionLocationUpdates();
+            if (mFusedLocationManager != null) mFusedLocationManager.StopRequestingLocationUpdates();
+            if (mSecondFusedLocationManager != null) mSecondFusedLocationManager.StopRequestingLocationUpdates();
         }
 
         public void ClearSearchFragment() {
@@ -342,7 +342,7 @@ namespace draviTo.Shared.Android
             // A new fused manager is made on every resume; the permission callback uses this
             // instance. The one before is stopped first, in case that callback started it while
             // the activity was paused.
-            if (mFusedLocationManager != null) mFusedLocationManager.StopRequestionLocationUpdates();
+            if (mFusedLocationManager != null) mFusedLocationManager.StopRequestingLocationUpdates();
             mFusedLocationManager = new FusedLocationManager(this);
             mFusedLocationManager.SetupAsync().ContinueWith(t =>
             {

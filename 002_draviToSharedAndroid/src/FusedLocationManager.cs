@@ -130,7 +130,7 @@ namespace draviTo.Shared.Android
 		/// <summary>
 		/// Method for stopping location updates if the application/use case is no longer in use
 		/// </summary>
-		public async void StopRequestionLocationUpdates()
+		public async void StopRequestingLocationUpdates()
 		{
 			// Guards against removing a callback when updates were never started, since the client
 			// is only created in SetupRequest.

@@ -73,7 +73,7 @@ namespace draviTo.Shared.Android
                 switch (mPager.CurrentItem)
                 {
                     case 0:
-                        SetToIntialZoom();
+                        SetToInitialZoom();
                         break;
                     case 1:
                         TotalZoomOutAnimation();
@@ -107,7 +107,7 @@ namespace draviTo.Shared.Android
 
 
             // Matches page 0, which fires no PageSelected event on first display.
-            SetToIntialZoom();
+            SetToInitialZoom();
         }
 
         protected override void OnStart()
@@ -184,7 +184,7 @@ namespace draviTo.Shared.Android
             imageView.StartAnimation(fadeOut);
         }
 
-        protected void SetToIntialZoom()
+        protected void SetToInitialZoom()
         {
             TotalZoomInAnimation();
         }

@@ -82,7 +82,7 @@ namespace draviTo.Shared.Android
                 // dropped. Any exception thrown while handling the update is swallowed.
                 if ((mSearchController != null) && (location != null))
                 {
-					mSearchController.UserLocationUpdateReveived(location.Longitude, location.Latitude);
+					mSearchController.UserLocationUpdateReceived(location.Longitude, location.Latitude);
                 }
             }
             catch { }
@@ -359,18 +359,18 @@ namespace draviTo.Shared.Android
 			//Button state is for the listButton, which opens and closes the list
             if (layout.Visibility == ViewStates.Visible)
             {
-                scollToBottom(layout);
+                scrollToBottom(layout);
             }
             else
             {
                 AnimateListUpdate(layout, () =>
                 {
-                    scollToBottom(layout);
+                    scrollToBottom(layout);
                 });
             }
         }
 
-        void scollToBottom(LinearLayout layout)
+        void scrollToBottom(LinearLayout layout)
         {
             mScrollView.Post(() =>
             {

@@ -145,7 +145,7 @@ namespace draviTo.Shared.Android
 
         private void OnOpenMap(double destinationLat, double destinationLng)
         {
-            var locCriteria = mStationMapController.GeStoreLongLat();
+            var locCriteria = mStationMapController.GetStoredLongLat();
 
             double currentLat = Convert.ToDouble(locCriteria["latitude"],
                                                  CultureInfo.InvariantCulture);

@@ -61,7 +61,7 @@ namespace draviTo.Shared.Android
 				}
 				else
 				{
-					AttemmptConfigGet();
+					AttemptConfigGet();
 				}
 			}), splashTimeSeconds * 1000);
 		}
@@ -72,7 +72,7 @@ namespace draviTo.Shared.Android
 			mSplashHandler.RemoveCallbacksAndMessages(null);
 		}
 
-		void AttemmptConfigGet()
+		void AttemptConfigGet()
 		{
 			var defaultConfigurationCode = App.Configuration.GetConfigDefaultUrlCode;
 			networkController = new NetworkSelectionController(new PreferenceStore(this), this);
@@ -95,7 +95,7 @@ namespace draviTo.Shared.Android
 			// by touching outside.
 			alert.SetButton(new SplashController().TxtTryAgain, (s, ev) =>
 			{
-				AttemmptConfigGet();
+				AttemptConfigGet();
 			});
 			alert.Show();
 		}

@@ -79,11 +79,11 @@ namespace draviTo
             mUserSettings.SetValue(networkConfigurationOptions.GetConfigKeysLookup()[languageSelection.CountryCode]["UK"], SharedConstants.CountryExt);//Default to UK calls
             mUserSettings.Save();
 
-            // Despite the name, this is true when the country has no EU network (SG and MY),
-            // letting the observer skip network choice.
-            var containsEU = !networkConfigurationOptions.GetConfigKeysLookup()[languageSelection.CountryCode].ContainsKey("EU");
+            // True when the country has no EU network (SG and MY), letting the observer skip
+            // network choice.
+            var noEUNetwork = !networkConfigurationOptions.GetConfigKeysLookup()[languageSelection.CountryCode].ContainsKey("EU");
             //Skip network selection as it's now been defaulted
-            mObservor.OnLanguageSet(containsEU);
+            mObservor.OnLanguageSet(noEUNetwork);
         }
 
         public string GetSelectedLanguageCode()

@@ -79,24 +79,24 @@ namespace draviTo.Shared.Android
                 mController = new DraviToTabController();
 
                 mLoader = (FrameLayout)fragmentView.FindViewById(Resource.Id.progressSpinner);
-                var mToolbar = (FrameLayout)fragmentView.FindViewById(Resource.Id.bottomToolbar);
-                mBtnSearch = (Button)mToolbar.FindViewById(Resource.Id.toolbar_button_search);
+                var toolbar = (FrameLayout)fragmentView.FindViewById(Resource.Id.bottomToolbar);
+                mBtnSearch = (Button)toolbar.FindViewById(Resource.Id.toolbar_button_search);
                 mBtnSearch.Text = mController.TxtSearch;
 
-                mBtnSettings = (Button)mToolbar.FindViewById(Resource.Id.toolbar_button_settings);
+                mBtnSettings = (Button)toolbar.FindViewById(Resource.Id.toolbar_button_settings);
                 mBtnSettings.Text = mController.TxtSettings;
 
-                mBtnTraffic = (Button)mToolbar.FindViewById(Resource.Id.toolbar_button_traffic);
+                mBtnTraffic = (Button)toolbar.FindViewById(Resource.Id.toolbar_button_traffic);
                 mBtnTraffic.Text = mController.TxtShowTraffic;
 
-                mBtnPrivacy = (Button)mToolbar.FindViewById(Resource.Id.toolbar_button_privacy);
+                mBtnPrivacy = (Button)toolbar.FindViewById(Resource.Id.toolbar_button_privacy);
                 mBtnPrivacy.Text = mController.TxtPrivacyPolicy;
 
                 // Runs after the controller texts are set so the language-specific overrides below
                 // replace them rather than being overwritten.
                 RefreshToolbar();
 
-                mTrafficIndicator = (FrameLayout)mToolbar.FindViewById(Resource.Id.traffic_indicator);
+                mTrafficIndicator = (FrameLayout)toolbar.FindViewById(Resource.Id.traffic_indicator);
                 // Traffic is only usable on the map screen; elsewhere the button is disabled and
                 // drawn at half opacity.
                 mBtnTraffic.Enabled = mapScreen;
@@ -157,19 +157,19 @@ namespace draviTo.Shared.Android
         {
             if (mLoader != null)
             {
-                var mLoaderAnimation = (Com.Airbnb.Lottie.LottieAnimationView)mLoader.FindViewById(Resource.Id.common_loader);
-                mLoaderAnimation.ImageAssetsFolder = "images";
-                mLoaderAnimation.Loop(true);
+                var loaderAnimation = (Com.Airbnb.Lottie.LottieAnimationView)mLoader.FindViewById(Resource.Id.common_loader);
+                loaderAnimation.ImageAssetsFolder = "images";
+                loaderAnimation.Loop(true);
                 mLoader.Clickable = true;
                 mLoader.Visibility = loading ? ViewStates.Visible : ViewStates.Gone;
 
                 if (loading)
                 {
-                    mLoaderAnimation.PlayAnimation();
+                    loaderAnimation.PlayAnimation();
                 }
                 else
                 {
-                    mLoaderAnimation.CancelAnimation();
+                    loaderAnimation.CancelAnimation();
                 }
             }
         }

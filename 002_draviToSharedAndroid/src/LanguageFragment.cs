@@ -27,14 +27,14 @@ namespace draviTo.Shared.Android
         public static LanguageFragment NewInstance(LanguageSelectController controller)
         {
             LanguageFragment frag = new LanguageFragment();
-            frag.SetConstructor(controller);
+            frag.Construct(controller);
             return frag;
         }
 
         /// <summary>
         /// Must run before OnCreateView; without a controller the fragment cannot build its view.
         /// </summary>
-        public void SetConstructor(LanguageSelectController controller)
+        public void Construct(LanguageSelectController controller)
         {
             mLanguageController = controller;
         }

@@ -40,9 +40,9 @@ namespace draviTo.Shared.Android
         /// </summary>
         public static NetworkFragment NewInstance(INetworkSelectionObservor observor, IBackButtonObservor backObservor, PreferenceStore prefs)
         {
-            NetworkFragment controller = new NetworkFragment();
-            controller.Construct(observor, backObservor, prefs);
-            return controller;
+            NetworkFragment fragment = new NetworkFragment();
+            fragment.Construct(observor, backObservor, prefs);
+            return fragment;
         }
 
         public override void OnCreate(Bundle savedInstanceState)

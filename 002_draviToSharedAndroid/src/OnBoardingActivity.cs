@@ -281,8 +281,8 @@ namespace draviTo.Shared.Android
             titleView.Visibility = position == 0 ? ViewStates.Visible : ViewStates.Gone;
             textView.Text = mTexts[position];
 
-            var LinearLayout = (LinearLayout)view.FindViewById(Resource.Id.slide_text_wrapper);
-            var layoutParams = (LinearLayout.LayoutParams)LinearLayout.LayoutParameters;
+            var textWrapper = (LinearLayout)view.FindViewById(Resource.Id.slide_text_wrapper);
+            var layoutParams = (LinearLayout.LayoutParams)textWrapper.LayoutParameters;
             // The third page gives its text block a weight of 3 instead of 2, matching the larger
             // top frame MidZoom sets for that page.
             if (position == 2)
@@ -293,7 +293,7 @@ namespace draviTo.Shared.Android
             {
                 layoutParams.Weight = 2;
             }
-            LinearLayout.LayoutParameters = layoutParams;
+            textWrapper.LayoutParameters = layoutParams;
 
             var viewPager = container.JavaCast<ViewPager>();
             viewPager.AddView(view);
@@ -338,8 +338,8 @@ namespace draviTo.Shared.Android
         [Java.Interop.ExportAttribute("setWeight")]
         public void SetWeight(float weight)
         {
-            var LayoutParams = (LinearLayout.LayoutParams)View.LayoutParameters;
-            LayoutParams.Weight = weight;
+            var layoutParams = (LinearLayout.LayoutParams)View.LayoutParameters;
+            layoutParams.Weight = weight;
             // The parent is asked to lay out again because a changed weight alone does not trigger
             // a remeasure.
             View.Parent.RequestLayout();

@@ -553,7 +553,7 @@ namespace draviTo.Shared.Android
 
 			var animator = slideAnimator(initialHeight, 0, layout);
 			animator.Start();
-			animator.AnimationEnd += (object IntentSender, EventArgs arg) =>
+			animator.AnimationEnd += (object sender, EventArgs e) =>
                 {
                     layout.Visibility = ViewStates.Gone;
                 };

@@ -515,8 +515,8 @@ namespace draviTo.Shared.Android
             mBtnSubmitComment.Text = draviTo.Translations.GlobalLanguages.Send;
             var txtAddress = (TextView)mMarkerLayout.FindViewById(Resource.Id.addressText);
 
-            TextView txt2 = mMarkerLayout.FindViewById<TextView>(Resource.Id.feedbackCompletePara);
-            txt2.Text = draviTo.Translations.GlobalLanguages.ThankYou;
+            TextView thankYouText = mMarkerLayout.FindViewById<TextView>(Resource.Id.feedbackCompletePara);
+            thankYouText.Text = draviTo.Translations.GlobalLanguages.ThankYou;
 
             // Sending stays off until some text is typed; MEditText_TextChanged turns it back on.
             mBtnSubmitComment.Enabled = false;
@@ -627,14 +627,14 @@ namespace draviTo.Shared.Android
         {
             // A zero coordinate counts as no location, in the same way as for the user's position
             // in OnOpenMap.
-            var x = (from d in mMarkers
+            var searchMarker = (from d in mMarkers
                 where d.Id == Convert.ToInt32(marker.Tag)
                 select d).FirstOrDefault();
 
-            if (x != null)
+            if (searchMarker != null)
             {
-                double destinationLng = x.Longitude;
-                double destinationLat = x.Latitude;
+                double destinationLng = searchMarker.Longitude;
+                double destinationLat = searchMarker.Latitude;
 
                 if (destinationLng != 0 && destinationLat != 0)
                 {

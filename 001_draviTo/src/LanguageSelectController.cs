@@ -74,14 +74,14 @@ namespace draviTo
         {
             var networkConfigurationOptions = new NetworkConfigurationOptions();
             mUserSettings.SetValue(languageSelection.CountryCode, SharedConstants.CountryKey);
-            // The inner "UK" key is the GoogleMapsExt entry, i.e. the region string for geocoding,
-            // such as "Germany|Austria|Luxembourg" for DE.
-            mUserSettings.SetValue(networkConfigurationOptions.GetConfigKeysLookup()[languageSelection.CountryCode]["UK"], SharedConstants.CountryExt);//Default to UK calls
+            // The GoogleMapsExt entry is the region string for geocoding, such as
+            // "Germany|Austria|Luxembourg" for DE.
+            mUserSettings.SetValue(networkConfigurationOptions.GetConfigKeysLookup()[languageSelection.CountryCode][NetworkConfigurationOptions.GoogleMapsExt], SharedConstants.CountryExt);//Default to UK calls
             mUserSettings.Save();
 
             // True when the country has no EU network (SG and MY), letting the observer skip
             // network choice.
-            var noEUNetwork = !networkConfigurationOptions.GetConfigKeysLookup()[languageSelection.CountryCode].ContainsKey("EU");
+            var noEUNetwork = !networkConfigurationOptions.GetConfigKeysLookup()[languageSelection.CountryCode].ContainsKey(NetworkConfigurationOptions.EuKey);
             //Skip network selection as it's now been defaulted
             mObservor.OnLanguageSet(noEUNetwork);
         }

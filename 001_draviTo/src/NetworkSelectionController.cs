@@ -47,7 +47,7 @@ namespace draviTo
             var countryCode = mUserSettings.GetValue(SharedConstants.CountryKey);
 			// Throws KeyNotFoundException when national is false for SG or MY, which have no "EU"
 			// entry.
-			var networkSelected = configs.GetConfigKeysLookup()[countryCode][national ? "National" : "EU"];
+			var networkSelected = configs.GetConfigKeysLookup()[countryCode][national ? NetworkConfigurationOptions.NationalKey : NetworkConfigurationOptions.EuKey];
             mUserSettings.SetValue(networkSelected, SharedConstants.NetworkKey);
             if (!national)
             {

@@ -41,8 +41,7 @@ namespace draviTo.Shared.Android
 
         public override View OnCreateView(LayoutInflater inflater, ViewGroup container, Bundle savedInstanceState)
         {
-            View view = base.OnCreateView(inflater, container, savedInstanceState);
-            return view;
+            return base.OnCreateView(inflater, container, savedInstanceState);
         }
 
 
@@ -119,7 +118,7 @@ namespace draviTo.Shared.Android
             {
                 // Only below Android O are long labels shrunk to 10sp; from O on the text is left
                 // as set by the controller.
-                if ((int)global::Android.OS.Build.VERSION.SdkInt < (int)global::Android.OS.BuildVersionCodes.O)
+                if (global::Android.OS.Build.VERSION.SdkInt < global::Android.OS.BuildVersionCodes.O)
                 {
                     var currLanguage = Java.Util.Locale.Default.Language;
                     // Contains matches anywhere in the language code, so for example "pt" also

@@ -98,8 +98,7 @@ namespace draviTo.Shared.Android
             int height = Convert.ToInt32(bitmap.Height * density);
             int width = Convert.ToInt32(bitmap.Width * density);
 
-            Bitmap tMarker = Bitmap.CreateScaledBitmap(bitmap, width, height, false);
-            return tMarker;
+            return Bitmap.CreateScaledBitmap(bitmap, width, height, false);
         }
     }
 }

@@ -44,7 +44,7 @@ namespace draviTo.Shared.Android
             }
 
             // Reads from the same list the base adapter was given, so positions line up.
-            LanguageSelection item = mLanguages.ToArray()[position];
+            LanguageSelection item = mLanguages[position];
 
             if (item != null) {
 

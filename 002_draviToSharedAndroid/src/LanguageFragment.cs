@@ -115,7 +115,7 @@ namespace draviTo.Shared.Android
         {
             // Assumes the Languages list has not changed since the adapter was built; position
             // indexes both.
-            LanguageSelection selectedLanguage = mLanguageController.Languages.ToArray()[position];
+            LanguageSelection selectedLanguage = mLanguageController.Languages[position];
             // Updates the check mark before the controller acts, so the choice shows even if it
             // starts loading.
             mAdapter.RefreshList(selectedLanguage.CountryCode);

@@ -460,7 +460,7 @@ namespace draviTo.Shared.Android
                 // before would fire the initial state back into the controller.
                 checkBox.SetOnCheckedChangeListener(new OptionSelectionObservor(mSearchController, cat, items, Context));
 
-                string url = (mSearchController.NetworkUrlForOption(item.Id));
+                string url = mSearchController.NetworkUrlForOption(item.Id);
                 if (!string.IsNullOrEmpty(url))
                 {
                     ImageView icon = view.FindViewById<ImageView>(Resource.Id.optionsIcon);

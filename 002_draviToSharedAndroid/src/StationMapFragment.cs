@@ -87,8 +87,7 @@ namespace draviTo.Shared.Android
             // empty placeholder view is returned in place of the layout.
             if (mPrefs == null)
             {
-                var act = (BaseMainActivity)Activity;
-                act.ReloadActivity();
+                ((BaseMainActivity)Activity).ReloadActivity();
                 return new View(Context);
             }
 
@@ -103,7 +102,7 @@ namespace draviTo.Shared.Android
                 if (mapFragment == null)
                 {
                     mapFragment = SupportMapFragment.NewInstance();
-                    childFm.BeginTransaction().Replace(Resource.Id.map, (global::Android.Support.V4.App.Fragment)mapFragment).Commit();
+                    childFm.BeginTransaction().Replace(Resource.Id.map, mapFragment).Commit();
                 }
                 // Markers, route, traffic and icons are all set up in OnMapReady, which runs only
                 // after this async call completes.
@@ -502,10 +501,6 @@ namespace draviTo.Shared.Android
 
             mCommentCompletedView = mMarkerLayout.FindViewById<LinearLayout>(Resource.Id.leaveCommentCompletedView);
 
-            var searchMarker = (from x in mMarkers
-                                where x.Id == Convert.ToInt32(mSelectedMarker.Tag)
-                                select x).FirstOrDefault();
-
             mEditText = mleaveCommentView.FindViewById<EditText>(Resource.Id.edit_text);
             mEditText.Text = ""; 
 
@@ -513,15 +508,12 @@ namespace draviTo.Shared.Android
 
             mBtnSubmitComment = mMarkerLayout.FindViewById<Button>(Resource.Id.btnSubmitComment);
             mBtnSubmitComment.Text = draviTo.Translations.GlobalLanguages.Send;
-            var txtAddress = (TextView)mMarkerLayout.FindViewById(Resource.Id.addressText);
 
             TextView thankYouText = mMarkerLayout.FindViewById<TextView>(Resource.Id.feedbackCompletePara);
             thankYouText.Text = draviTo.Translations.GlobalLanguages.ThankYou;
 
             // Sending stays off until some text is typed; MEditText_TextChanged turns it back on.
             mBtnSubmitComment.Enabled = false;
-
-            var txtTitle = (TextView)mMarkerLayout.FindViewById(Resource.Id.titleLabel);
 
             mBtnSubmitComment.Click += BtnSubmitComment_Click;
 
@@ -674,12 +666,12 @@ namespace draviTo.Shared.Android
             var ids = mMarkers.FindAll(x => x.IconUrl == url).Select(x => x.Id).ToList();
             foreach (var marker in displayedMarkers)
             {
-                var k = 0;
+                var stationId = 0;
                 // Tags that cannot be parsed as integers are skipped, which leaves the route and
                 // location pins alone.
-                if (int.TryParse(marker.Tag.ToString(), out k))
+                if (int.TryParse(marker.Tag.ToString(), out stationId))
                 {
-                    if (ids.Contains(k))
+                    if (ids.Contains(stationId))
                     {
                         Activity.RunOnUiThread(() =>
                         {
